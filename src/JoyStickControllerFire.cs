@@ -1,0 +1,93 @@
+using UnityEngine;
+
+public class JoyStickControllerFire : MonoBehaviour {
+
+
+    private Transform mytransform;
+    private Vector3 mousePos;
+    public GameObject touchArea;
+    public GameObject touchButton;
+    public float scaleModifier = 1f;
+    private Vector3 initialPos;
+    public Vector3 joyStickDirection;
+    private int controlCache;
+
+    // Use this for initialization
+    void Start()
+    {
+        mytransform = transform;
+        controlCache = PlayerPrefs.GetInt("ControlMode");
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+        
+		
+		//Controls
+        if (controlCache == 1)
+        {
+            for (int i = 0; i < Input.touchCount; i++)
+            {
+                
+                if (Input.GetTouch(i).phase == TouchPhase.Began)
+                {
+                    
+                    Debug.Log("touch detected");
+                    Vector2 touchPosition = Input.touches[i].position;
+                    initialPos = Camera.main.ScreenToWorldPoint(new Vector3(touchPosition.x, touchPosition.y, 30));
+					
+                }
+                
+			
+                // A touch that began on the left half (world x < 0) counts as held even when not
+                // moving, keeping the stick visible.
+                if (Input.GetTouch(i).phase == TouchPhase.Moved || (Input.GetTouch(i).phase != TouchPhase.Ended && initialPos.x < 0))
+                {
+                    
+                    Debug.Log("touch detected2");
+					
+                    Vector2 touchPosition = Input.touches[i].position;
+				
+                    touchArea.gameObject.SetActive(true);
+                    touchButton.gameObject.SetActive(true);
+                   // Moves to the previous frame's position, because mousePos is updated on the
+                   // next line.
+                   mytransform.position = mousePos;
+                   mousePos = Camera.main.ScreenToWorldPoint(new Vector3(touchPosition.x, touchPosition.y, 30));
+			       
+
+
+                    touchArea.transform.position = initialPos;
+                    
+                    // The direction points from the current finger back to the start, opposite the
+                    // drag.
+                    joyStickDirection = initialPos - mousePos;
+                   
+                    Debug.DrawLine(initialPos, mousePos);
+                    touchArea.transform.localScale = new Vector3(joyStickDirection.magnitude * scaleModifier, joyStickDirection.magnitude * scaleModifier, joyStickDirection.magnitude * scaleModifier);
+                }
+                else
+                {
+                    // Runs for every touch, so a later touch that does not match can hide the
+                    // stick an earlier one showed.
+                    touchArea.gameObject.SetActive(false);
+                    touchButton.gameObject.SetActive(false);
+                }
+                
+                
+
+            }
+        }
+        else
+        {
+            touchArea.gameObject.SetActive(false);
+            touchButton.gameObject.SetActive(false);
+        }
+
+    }
+
+   
+}
