@@ -138,8 +138,7 @@ public class GameOverScriptController : MonoBehaviour {
         totalEnemies = initialEnemies + _enemiesDestroyed;
 
         a_minutes = Mathf.Floor(totalTime / 60);
-		// Rounding can give 60, so 119.6 seconds shows as 1:60.
-		a_seconds = Mathf.RoundToInt(totalTime % 60);
+		a_seconds = Mathf.Floor(totalTime % 60);
         
         s_minutes = a_minutes.ToString();
         if (a_seconds < 10)

@@ -104,7 +104,7 @@ public class GameStateController : MonoBehaviour {
         timer += Time.deltaTime;
         
         minutes = Mathf.Floor(timer / 60);
-        seconds = Mathf.RoundToInt(timer % 60);
+        seconds = Mathf.Floor(timer % 60);
         s_minutes = minutes.ToString();
         if (seconds < 10)
         {

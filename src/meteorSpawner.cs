@@ -292,6 +292,8 @@ public class meteorSpawner : MonoBehaviour {
 			yield return new WaitForSeconds (startWait);
             startTimer = false;
             waveNumber++;
+            if (waveNumber > PlayerPrefs.GetFloat("WaveNumber"))
+                PlayerPrefs.SetFloat("WaveNumber", waveNumber);
             bossRandomizer = Random.value;
 			// Must follow the increment: wave 10 yields 23 hazards.
 			hazardCount = (int)waveNumber * 2 + 3;

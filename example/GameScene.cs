@@ -1,0 +1,4 @@
+public static class GameScene
+{
+    public static void Build() { }
+}

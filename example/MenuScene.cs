@@ -1,0 +1,4 @@
+public static class MenuScene
+{
+    public static void Build() { }
+}

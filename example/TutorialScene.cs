@@ -1,0 +1,4 @@
+public static class TutorialScene
+{
+    public static void Build() { }
+}
