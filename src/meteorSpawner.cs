@@ -73,14 +73,14 @@ public class meteorSpawner : MonoBehaviour {
 	void Start () 
     {
         // Subtracts one because SpawnWaves increments waveNumber before spawning, so the first
-        // wave played is the stored value. With no saved key, GetInt returns 0 and play starts at
+        // wave played is the stored value. With no saved key, GetInt returns 1 and play starts at
         // wave 0 here, wave 1 on screen after the first countdown.
-        waveNumber = PlayerPrefs.GetInt("WaveNumberLoaded") - 1;
+        waveNumber = PlayerPrefs.GetInt("WaveNumberLoaded", 1) - 1;
         // Same formula as in SpawnWaves, e.g. wave 4 gives 4 * 2 + 3 = 11 hazards.
         hazardCount = (int)waveNumber * 2 + 3;
         spawnedEnemies = 0;
         Wave.text = "Wave " + waveNumber;
-        waveNumberAtStart = PlayerPrefs.GetInt("WaveNumberLoaded");
+        waveNumberAtStart = PlayerPrefs.GetInt("WaveNumberLoaded", 1);
         bossRandomizer = Random.value;
         equippedship = PlayerPrefs.GetInt("EquippedShip");
     }

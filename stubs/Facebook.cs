@@ -9,7 +9,7 @@ namespace Facebook
     public sealed class FB
     {
         /// <summary>The platform implementation handed over by the loader that ran.</summary>
-        public static IFacebook Implementation { get; private set; }
+        public static IFacebook Implementation { get; internal set; }
 
         public abstract class CompiledFacebookLoader : MonoBehaviour
         {

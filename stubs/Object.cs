@@ -10,6 +10,8 @@ namespace UnityEngine
 {
     public class Object
     {
+        static int lastId;
+        internal readonly int id = ++lastId;
         internal bool destroyed;
         internal virtual bool IsDestroyed => destroyed;
 
