@@ -116,8 +116,8 @@ namespace UnityEngine
             if (value == active) return;
             var before = Engine.RunningBehaviours(this);
             active = value;
-            Engine.ActiveChanged?.Invoke(this);
             if (Engine.loading || !InScene) return;
+            Engine.ActiveChanged?.Invoke(this);
             var after = Engine.RunningBehaviours(this);
             foreach (Behaviour b in before.Except(after))
             {

@@ -93,6 +93,65 @@ public class TutorialTests : GameTest
     }
 
     [Fact]
+    public void LeavingTheCircleRestartsTheFiveSecondCount()
+    {
+        Start(Scenes.Tutorial);
+        Until(() => GameObject.Find("targetLocation") != null, 60);
+        Transform ship = GameObject.Find("player").transform;
+        ship.position = new Vector3(6, 3, 0);
+        Play("wait 4");
+        Assert.Equal("1", Get<Text>("tutorialTimer").text);
+        ship.position = new Vector3(-6, -3, 0);
+        Play("wait 0.1");
+        Assert.Null(GameObject.Find("tutorialTimer"));
+        ship.position = new Vector3(6, 3, 0);
+        Play("wait 4.5");
+        Assert.NotNull(GameObject.Find("targetLocation"));
+        Play("wait 0.6");
+        Assert.Null(GameObject.Find("targetLocation"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void TouchesWaitForTheDemoThenAHeldTouchFiresAtItAndPushesTheShipBack()
+    {
+        Start(Scenes.Tutorial, ("ControlMode", 0));   // the tutorial swipes whatever the saved mode
+        var pad = Get<JoyStickControllerMove>("JoySticKMove");
+        Play("wait 1", "down 0 1500 540", "wait 0.5");
+        Assert.False(pad.StationaryShooting || pad.touchAreaM.activeSelf);
+        Play("up 0");
+        Until(() => pad.allowTouch, 50);
+
+        Play("down 0 1500 540", "wait 1");
+        Assert.True(pad.StationaryShooting);
+        Assert.True(Ship.x < -0.1f && Math.Abs(Ship.y) < 0.01f);
+        GameObject[] shots = GameObject.FindGameObjectsWithTag("Bullet");
+        Assert.NotEmpty(shots);
+        Assert.All(shots, b => Assert.True(b.transform.position.x > Ship.x));
+        Play("up 0", "wait 0.1");
+        Assert.False(pad.StationaryShooting);
+
+        GameObject.Find("player").transform.position = new Vector3(17.5f, 9.8f, 0);
+        Play("wait 0.02");
+        Assert.Equal(new Vector2(-17, -9.5f), (Vector2)Ship);
+        NoErrors();
+    }
+
+    [Theory]
+    [InlineData(0, "Lazer(Clone)")]
+    [InlineData(1, "Lazer2(Clone)")]
+    [InlineData(2, "DoubleLazer(Clone)")]
+    [InlineData(3, "HyperBeamEmpty(Clone)")]
+    public void BulletLevelPicksTheTutorialShipsProjectile(int level, string shot)
+    {
+        Start(Scenes.Tutorial, ("BulletLevel", level));
+        Until(() => GameObject.Find("tapHand") != null, 7);
+        Play("wait 0.1");
+        Assert.NotNull(GameObject.Find(shot));
+        NoErrors();
+    }
+
+    [Fact]
     public void EscapePausesResumeResumesTimerFloorsAndMainMenuLoadsTheMenu()
     {
         Start(Scenes.Tutorial);
@@ -114,8 +173,12 @@ public class TutorialTests : GameTest
             Play("wait 0.02");
             Assert.Equal(shown, state.timerDisp);
         }
+        Play("key Escape", "wait 0.1");
+        float paused = state.timer;
+        Play("wait 1");
+        Assert.Equal(paused, state.timer);
 
-        Play("key Escape", "wait 0.02", "click Main Menu", "wait 0.2");
+        Play("click Main Menu", "wait 0.2");
         Assert.Contains(seen, l => l.EndsWith("shown loadProgress"));
         Assert.Contains(seen, l => l.EndsWith("text loadProgressText: 40%"));
         Assert.Equal(Scenes.Menu, Application.loadedLevel);
