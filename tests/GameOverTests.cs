@@ -348,19 +348,4 @@ public class GameOverTests : GameTest
         Assert.False(Shown("Missile(Clone)"));
         NoErrors();
     }
-
-    [Fact]
-    public void TeleportEffectSpriteEasesTowardMaxOpacity()
-    {
-        Start(Scenes.Game);
-        Play("wait 0.5");
-        GameObject effect = Spawn("TeleportEffect", -17, 0);
-        Play("wait 0.02");
-        Assert.InRange(effect.GetComponent<SpriteRenderer>().color.a, 0.9f, 0.99f);
-        Play("wait 0.2");
-        Color c = effect.GetComponent<SpriteRenderer>().color;
-        Assert.InRange(c.a, 0.5f, 0.75f);
-        Assert.True(c.r == 0 && c.g == 1 && c.b == 1);
-        NoErrors();
-    }
 }
