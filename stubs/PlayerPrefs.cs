@@ -33,16 +33,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
-        public static bool HasKey(string key)
-        {
-            lock (gate) return Values.ContainsKey(key);
-        }
-
-        public static void DeleteAll()
-        {
-            lock (gate) Values.Clear();
-        }
-
         public static void Save()
         {
             lock (gate)
