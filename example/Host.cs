@@ -19,6 +19,7 @@ public static class Host
         shownTexts.Clear();
         Engine.LogHandler = line => Say("log " + line);
         Engine.ActiveChanged = go => Say((go.activeSelf ? "shown " : "hidden ") + go.name);
+        Engine.TriggerSet = (go, name) => Say("trigger " + go.name + ": " + name);
         Engine.SceneLoaded = index => { shownTexts.Clear(); Say("scene " + index); };
         Scenes.Register();
         Engine.LoadScene(scene);

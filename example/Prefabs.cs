@@ -111,10 +111,10 @@ public static class Prefabs
     }
 
     /// <summary>
-    /// v1, v2: the child flies at Earth; its parent leaves a comet explosion once it is gone. v2's
-    /// wobble sits on a grandchild: on "Twin1" itself VibratingChildController would pin its local y
-    /// to the parent's (the spawn point), and a v2 spawned on the top or bottom edge would never
-    /// reach Earth.
+    /// v1, v2: the child flies at Earth; its parent leaves a comet explosion once it is gone. The
+    /// tumble and v2's wobble sit on a model under "Twin1": there ExploderController's facing would
+    /// undo the tumble, and VibratingChildController would pin its local y to the parent's (the
+    /// spawn point), so a v2 spawned on the top or bottom edge would never reach Earth.
     /// </summary>
     static GameObject Exploder(string name, bool vibrating)
     {
@@ -122,13 +122,13 @@ public static class Prefabs
         Kit.Add<ExploderDestroyIfSingleChildIsNull>(root).cometExplosion = CometExplosion;
         GameObject core = Body("Twin1", root.transform, "Enemy", 1f, new Color(1, 0.5f, 0));
         Kit.Add<ExploderController>(core);
-        Kit.Add<ExploderRotator>(core);
         SmallHit(core);
+        GameObject model = Kit.Obj("Model", core.transform);
+        Kit.Add<ExploderRotator>(model);
         if (vibrating)
         {
-            GameObject shell = Kit.Obj("Shell", core.transform);
-            Kit.Add<SpriteRenderer>(shell).color = Color.red;
-            var wobble = Kit.Add<VibratingChildController>(shell);
+            Kit.Add<SpriteRenderer>(model).color = Color.red;
+            var wobble = Kit.Add<VibratingChildController>(model);
             wobble.Amplitude = 0.3f;
             wobble.CurveSpeed = 20f;
         }

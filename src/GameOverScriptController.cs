@@ -152,6 +152,7 @@ public class GameOverScriptController : MonoBehaviour {
         timerDisp = s_minutes + ":" + s_seconds;
 
 
+        _waveStreak = meteorSpawner.GetComponent<meteorSpawner>().waveNumber - meteorSpawner.GetComponent<meteorSpawner>().waveNumberAtStart;
         //Check if new High
         if (_score > highestScore){
             scoreBest.gameObject.SetActive(true);
@@ -236,7 +237,6 @@ public class GameOverScriptController : MonoBehaviour {
         else{
             _accuracy = -101;
         }
-        _waveStreak = meteorSpawner.GetComponent<meteorSpawner>().waveNumber - meteorSpawner.GetComponent<meteorSpawner>().waveNumberAtStart;
         _coinsCollected = moneyManager.GetComponent<MoneyManager>().CoinCurrent - moneyManager.GetComponent<MoneyManager>().coinAtStart;
         _comboStreak = comboController.GetComponent<ComboListener>().highestCombo;
 

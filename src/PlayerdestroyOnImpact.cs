@@ -37,11 +37,15 @@ public class PlayerdestroyOnImpact : MonoBehaviour {
 	/// </summary>
 	public void Revive () {
 		StopAllCoroutines();
-		PlayerPrefs.SetInt("Revives", PlayerPrefs.GetInt("Revives", 3) - 1);
+		int revives = PlayerPrefs.GetInt("Revives", 3) - 1;
+		PlayerPrefs.SetInt("Revives", revives);
 		revivePrompt.SetActive(false);
 		Camera.main.GetComponent<GameStateController>().enabled = true;
 
-		GameObject.Find("Earth960Tris").GetComponent<SphereCollider>().enabled = true;
+		GameObject earth = GameObject.Find("Earth960Tris");
+		// Earth's count is read only in its Update; a hazard already inside the sphere triggers first.
+		earth.GetComponent<NewBehaviourScript>().revivesCount = revives;
+		earth.GetComponent<SphereCollider>().enabled = true;
 		foreach (BoxCollider box in GetComponents<BoxCollider>()) {
 			box.enabled = true;
 		}
@@ -49,6 +53,9 @@ public class PlayerdestroyOnImpact : MonoBehaviour {
 
 	public void GameOverNow () {
 		gameOverNowStarted = true;
-		GameObject.Find("Earth960Tris").GetComponent<NewBehaviourScript>().StartCoroutine("GameOver");
+		GameObject earth = GameObject.Find("Earth960Tris");
+		// Off as an Earth hit leaves it, so a later hazard opens no prompt behind the game over.
+		earth.GetComponent<SphereCollider>().enabled = false;
+		earth.GetComponent<NewBehaviourScript>().StartCoroutine("GameOver");
 	}
 }

@@ -3,17 +3,13 @@ using System;
 
 namespace UnityEngine
 {
-    public enum KeyCode
-    {
-        None = 0, Return = 13, Escape = 27, Space = 32,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
-    }
+    public enum KeyCode { Escape = 27 }
 
     public enum Space { World, Self }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Impulse }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

@@ -58,8 +58,6 @@ namespace UnityEngine
         public bool activeInHierarchy =>
             active && !IsDestroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;

@@ -66,8 +66,6 @@ namespace UnityEngine
 
         public Transform FindChild(string name) => children.Find(c => c.name == name);
 
-        public void SetParent(Transform newParent) => SetParent(newParent, true);
-
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
             Vector3 worldPosition = position;

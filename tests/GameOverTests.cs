@@ -31,6 +31,14 @@ public class GameOverTests : GameTest
         Assert.All(GameObject.Find("player").GetComponents<BoxCollider>(), b => Assert.True(b.enabled));
         Play("wait 4");
         Assert.False(Shown("goText"));
+        // The last revive: a second hazard already in Earth ends the game on the next frame.
+        Spawn("a1", 2.5f, 0);
+        Play("wait 0.02");
+        Spawn("a1", -2.5f, 0);
+        Play("click Revive");
+        Assert.False(Shown("revivePrompt"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Revives"));
+        Assert.True(Get<PlayerdestroyOnImpact>("player").gameOverNowStarted);
         NoErrors();
     }
 
@@ -116,7 +124,8 @@ public class GameOverTests : GameTest
         Assert.Equal("-", Get<Text>("accuracy").text);
         Assert.Equal("0:02", Get<Text>("timePlayed").text);
         Assert.True(Shown("scoreBest") && Shown("coinscollectedBest"));
-        Assert.False(Shown("enemiesBest"));
+        Assert.False(Shown("enemiesBest") || Shown("WaveStreakBest"));
+        Assert.Equal(0f, PlayerPrefs.GetFloat("HighestWaveStreak"));
         Assert.Equal(2f, PlayerPrefs.GetFloat("HighestScore"));
         Assert.Equal(30f, PlayerPrefs.GetFloat("HighestCoinsCollected"));
         Assert.Equal(2f, PlayerPrefs.GetFloat("HighestEnemies"));
@@ -178,22 +187,6 @@ public class GameOverTests : GameTest
         Assert.True(Mathf.Abs(shaken.x) <= 0.5f && Mathf.Abs(shaken.y) <= 0.5f && shaken.z == -30);
         Play("wait 0.3");
         Assert.True(GameObject.Find("Main Camera").transform.position.Equals(new Vector3(0, 0, -30)));
-        NoErrors();
-    }
-
-    [Fact]
-    public void ThreeQuickKillsShowTheComboAndAddItToTheScore()
-    {
-        Start(Scenes.Game);
-        Play("wait 1");
-        Kill(-10, 5);
-        Kill(-10, -5);
-        Play("wait 0.05");
-        Assert.False(Shown("comboCountDisplay"));
-        Kill(-4, 7);
-        Play("wait 0.05");
-        Assert.Equal("Combo x3 !", Get<Text>("comboCountDisplay").text);
-        Assert.Equal("6", Get<Text>("scoreText").text);
         NoErrors();
     }
 

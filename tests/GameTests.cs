@@ -73,6 +73,10 @@ public class GameTests : GameTest
         Assert.True(Vector3.Dot(tail, (comet.position - cometAt).normalized) < -0.99f);
         Vector3 spun = twin.rotation * new Vector3(1, 0, 0);
         Assert.True(Vector3.Angle(twinRight, spun) > 30 && Mathf.Abs(spun.z) < 1e-3f);
+        Transform model = GameObject.Find("v1(Clone)").transform.FindChild("Twin1").FindChild("Model");
+        Vector3 up = model.localRotation * Vector3.up;
+        Play("wait 0.05");
+        Assert.InRange(Vector3.Angle(up, model.localRotation * Vector3.up), 10, 40);
         NoErrors();
     }
 
@@ -255,6 +259,9 @@ public class GameTests : GameTest
         Assert.True(Ship.GetComponent<PlayerdestroyOnImpact>().gameOverNowStarted);
         Assert.True(Ship.localScale.x < 0.2f);
         Assert.Contains(seen, l => l.EndsWith("text goText: GAME OVER"));
+        Spawn("a1", 2.5f, 0);
+        Play("wait 0.1");
+        Assert.Null(GameObject.Find("revivePrompt"));
         NoErrors();
     }
 

@@ -82,9 +82,8 @@ public class MenuTests : GameTest
     {
         Start(Scenes.Menu);
         Play("wait 0.1");
-        Assert.Empty(Get<Animator>("HighScoresPanel").triggers);
         Play("click High Scores");
-        Assert.Equal(new[] { "HighscoreMoveIn" }, Get<Animator>("HighScoresPanel").triggers);
+        Assert.Single(seen, l => l.EndsWith("trigger HighScoresPanel: HighscoreMoveIn"));
         NoErrors();
     }
 
