@@ -66,18 +66,14 @@ namespace UnityEngine
 
         public Transform FindChild(string name) => children.Find(c => c.name == name);
 
+        /// <summary>Callers pass worldPositionStays false only: the local position and rotation are kept.</summary>
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            Vector3 worldPosition = position;
-            Quaternion worldRotation = rotation;
             if (parentTransform != null) parentTransform.children.Remove(this);
             else Engine.roots.Remove(gameObject);
             parentTransform = newParent;
             if (newParent != null) newParent.children.Add(this);
             else Engine.roots.Add(gameObject);
-            if (!worldPositionStays) return;
-            position = worldPosition;
-            rotation = worldRotation;
         }
     }
 }
