@@ -165,8 +165,7 @@ public static class MenuScene
             Set(ui, "c" + i, Common.Label("c" + i, "Completed", slot.transform));
         }
         for (int i = 1; i <= 11; i++) Set(ui, "o" + i, Kit.Hidden(Kit.Obj("o" + i, ui.transform)));
-        // Start sets the promotion value before its maximum, so the bar holds 0..9 as built.
-        ui.promotion = Kit.Slide(Kit.Make<Slider>("promotion", ui.transform), 0, 9);
+        ui.promotion = Kit.Make<Slider>("promotion", ui.transform);
         Kit.Wire(ui);
     }
 

@@ -30,8 +30,9 @@ public class AutoGridLayout : GridLayoutGroup
             {
                 colsF = 1;
             }
-            // The other count is rounded up. With 7 children and 3 columns, 7/3 gives 3 rows.
-            rowsF = Mathf.CeilToInt(transform.childCount / colsF);
+            // The other count is rounded up. With 7 children and 3 columns, 7/3 gives 3 rows. With
+            // no children it is 1 as well.
+            rowsF = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / colsF));
         }
         else
         {
@@ -40,7 +41,7 @@ public class AutoGridLayout : GridLayoutGroup
             {
                 rowsF = 1;
             }
-            colsF = Mathf.CeilToInt(transform.childCount / rowsF);
+            colsF = Mathf.Max(1, Mathf.CeilToInt(transform.childCount / rowsF));
         }
 
         // Space left for cells: the rect minus the gaps between cells and the padding. With height

@@ -48,10 +48,10 @@ public class BabyCometController : MonoBehaviour {
             // The step is normalized, so the speed is Force × modifier units per second regardless
             // of distance. For example, 10 × 1.5 gives 15 units per second, or 0.25 units at 60
             // fps.
-            transform.Translate(newDir1.normalized * Time.deltaTime * Force * cometSpeedModifier);
+            transform.Translate(newDir1.normalized * Time.deltaTime * Force * cometSpeedModifier, Space.World);
         }
         else {
-            transform.Translate(newDir2.normalized * Time.deltaTime * Force * cometSpeedModifier);
+            transform.Translate(newDir2.normalized * Time.deltaTime * Force * cometSpeedModifier, Space.World);
         }
 
     }

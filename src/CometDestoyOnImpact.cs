@@ -88,15 +88,14 @@ public class CometDestoyOnImpact : MonoBehaviour {
 			GameObject.Find("meteor spawner").GetComponent<meteorSpawner>().destroyedUnits = GameObject.Find("meteor spawner").GetComponent<meteorSpawner>().destroyedUnits + 1;
 			// Removal waits 0.1 seconds; the flag still stops repeat handling within a frame.
 			destroy();
+		}
+		if(other.tag == "Player"){
+			destroy();
 
-			if(other.tag == "Player"){
-				destroy();
-
-			}
-			if(other.tag == "Planet"){
-				Instantiate (explosion, transform.position, transform.rotation);
-				Destroy(gameObject,0.3f);
-			}
+		}
+		if(other.tag == "Planet"){
+			Instantiate (explosion, transform.position, transform.rotation);
+			Destroy(gameObject,0.3f);
 		}
 	}
 

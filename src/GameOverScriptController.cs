@@ -269,7 +269,9 @@ public class GameOverScriptController : MonoBehaviour {
     IEnumerator Shake()
     {
         float elapsed = 0.0f;
-        Vector3 originalCamPos = Camera.main.transform.position;
+        // The rest position is the origin the shake centres on, not wherever another running shake
+        // has left the camera.
+        Vector3 originalCamPos = new Vector3(0, 0, Camera.main.transform.position.z);
 
         while (elapsed < duration)
         {
@@ -337,9 +339,8 @@ public class GameOverScriptController : MonoBehaviour {
             PlayerPrefs.SetFloat("HighestTime", mainCamera.GetComponent<GameStateController>().timer);
             PlayerPrefs.SetString("HighestTimeDisplay", mainCamera.GetComponent<GameStateController>().timerDisp);
         }
-        // This check does not repeat Update's filter against the -101 placeholder or values of 100
-        // and over.
-        if (_accuracy > highestAccuracy){
+        // The same filter as in Update: values of 100 or more and infinity are not stored.
+        if (_accuracy > highestAccuracy && _accuracy < 100 && _accuracy != Mathf.Infinity){
             PlayerPrefs.SetFloat("HighestAccuracy", _accuracy);
         }
         if (_waveStreak > highestWaveStreak){

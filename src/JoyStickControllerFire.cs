@@ -11,6 +11,7 @@ public class JoyStickControllerFire : MonoBehaviour {
     private Vector3 initialPos;
     public Vector3 joyStickDirection;
     private int controlCache;
+    private int fireID = -1;
 
     // Use this for initialization
     void Start()
@@ -32,15 +33,26 @@ public class JoyStickControllerFire : MonoBehaviour {
             for (int i = 0; i < Input.touchCount; i++)
             {
                 
-                if (Input.GetTouch(i).phase == TouchPhase.Began)
+                // A finger that lands while no other holds the stick takes it and sets its anchor.
+                if (Input.GetTouch(i).phase == TouchPhase.Began && fireID == -1)
                 {
                     
                     Debug.Log("touch detected");
+                    fireID = Input.GetTouch(i).fingerId;
                     Vector2 touchPosition = Input.touches[i].position;
                     initialPos = Camera.main.ScreenToWorldPoint(new Vector3(touchPosition.x, touchPosition.y, 30));
 					
                 }
                 
+                // Other fingers neither move nor hide the stick.
+                if (Input.GetTouch(i).fingerId != fireID)
+                {
+                    continue;
+                }
+                if (Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled)
+                {
+                    fireID = -1;
+                }
 			
                 // A touch that began on the left half (world x < 0) counts as held even when not
                 // moving, keeping the stick visible.
@@ -53,10 +65,8 @@ public class JoyStickControllerFire : MonoBehaviour {
 				
                     touchArea.gameObject.SetActive(true);
                     touchButton.gameObject.SetActive(true);
-                   // Moves to the previous frame's position, because mousePos is updated on the
-                   // next line.
-                   mytransform.position = mousePos;
                    mousePos = Camera.main.ScreenToWorldPoint(new Vector3(touchPosition.x, touchPosition.y, 30));
+                   mytransform.position = mousePos;
 			       
 
 
@@ -71,8 +81,6 @@ public class JoyStickControllerFire : MonoBehaviour {
                 }
                 else
                 {
-                    // Runs for every touch, so a later touch that does not match can hide the
-                    // stick an earlier one showed.
                     touchArea.gameObject.SetActive(false);
                     touchButton.gameObject.SetActive(false);
                 }

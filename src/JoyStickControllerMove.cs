@@ -511,7 +511,7 @@ public class JoyStickControllerMove : MonoBehaviour {
 					// The second finger needs only 6 pixels per frame to count as a swipe, against
 					// 8 for the first.
 					if (t.deltaPosition.magnitude > 6){
-						Debug.DrawLine (mousePosM, startPosM);
+						Debug.DrawLine (mousePosM2, startPosM2);
 						moved2 = true;
 						clampTimer = 0.3f;
 						allowshoot = false;

@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Mirrors drag directions into JoyStickControllerMove, splitting sides by screen half. Any finger
-/// lifting clears both moved and shoot and hides both sticks.
+/// Mirrors drag directions into JoyStickControllerMove, each finger driving the stick of the screen
+/// half it landed on. Any finger lifting clears both moved and shoot and hides both sticks.
 /// </summary>
 public class JoyStickControllerMoveBackup : MonoBehaviour {
 	
@@ -38,8 +38,8 @@ public class JoyStickControllerMoveBackup : MonoBehaviour {
 	private int controlCache;
 	
 	private int count;
-	public int moveID;
-	public int fireID;
+	public int moveID = -1;
+	public int fireID = -1;
 	
 	private bool moveDetected;
 	
@@ -80,15 +80,23 @@ public class JoyStickControllerMoveBackup : MonoBehaviour {
 			startPos = Camera.main.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 30));
 			if (startPos.x < 0) {
 				startPosM = startPos;
+				moveID = n;
 			}
 			if (startPos.x > 0) {
 				startPosF = startPos;
+				fireID = n;
 			}
 			
 		}//began
 		
 		if(t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled ) {
 			
+			if (n == moveID) {
+				moveID = -1;
+			}
+			if (n == fireID) {
+				fireID = -1;
+			}
 			joystickController.GetComponent<JoyStickControllerMove>().moved = false;
 			joystickController.GetComponent<JoyStickControllerMove>().shoot = false;
 			
@@ -116,15 +124,13 @@ public class JoyStickControllerMoveBackup : MonoBehaviour {
 			}
 			
 			
-			if (initialPos.x < 0) {
+			if (n == moveID) {
 				touchAreaM.gameObject.SetActive(true);
 				touchButtonM.gameObject.SetActive(true);
 				
 				
-				// The button is set before mousePosM is updated, so it shows the previous frame's
-				// position.
-				touchButtonM.transform.position = mousePosM;
 				mousePosM = Camera.main.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 30));
+				touchButtonM.transform.position = mousePosM;
 				
 				touchAreaM.transform.position = startPosM;
 				
@@ -138,12 +144,12 @@ public class JoyStickControllerMoveBackup : MonoBehaviour {
 			}
 			
 			
-			if (initialPos.x > 0) {
+			if (n == fireID) {
 				touchAreaF.gameObject.SetActive(true);
 				touchButtonF.gameObject.SetActive(true);
 				
-				touchButtonF.transform.position = mousePosF;
 				mousePosF = Camera.main.ScreenToWorldPoint(new Vector3(pos.x, pos.y, 30));
+				touchButtonF.transform.position = mousePosF;
 				
 				touchAreaF.transform.position = startPosF;
 				

@@ -62,7 +62,8 @@ public class T_JoyStickControllerMove : MonoBehaviour {
     public bool moved = false;
     public bool moved2 = false;
     public bool secondTouch = false;
-    private int secondTouchID;
+    // 20 stands for no finger, as after a tap.
+    private int secondTouchID = 20;
     private int firstTouchID;
     private bool moved3 = false;
 
@@ -94,9 +95,9 @@ public class T_JoyStickControllerMove : MonoBehaviour {
         //rather than count up the one used there.
         if (startTapTimer == true)
         {
-            // Like timeIncrement this is a single frame's delta, so the tap checks below compare
-            // one frame time against 0.2 seconds.
-            tapTimerIncrement = Time.deltaTime;
+            // Adds up while a finger is down, so the tap checks compare the press time against
+            // 0.2 seconds.
+            tapTimerIncrement += Time.deltaTime;
         }
         else
         {
@@ -203,6 +204,8 @@ public class T_JoyStickControllerMove : MonoBehaviour {
         //and the stationary trigger to be false.
         if (((t.phase == TouchPhase.Ended) || (t.phase == TouchPhase.Canceled)))
         {
+            // Read before the flags are cleared below, so a finger that aimed does not also tap.
+            bool aiming = StationaryShooting, aiming2 = StationaryShooting2;
             // The shared timer resets on any finger lift, also restarting the hold count for the
             // other finger.
             timer = 0;
@@ -225,7 +228,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
                 touchButtonM.gameObject.SetActive(false);
                 //if the second input is detecting a ended input without any movement
                 //then shoot
-                if (tapTimerIncrement < 0.2f && moved == false && moved2 == false && StationaryShooting2 == false)
+                if (tapTimerIncrement < 0.2f && moved == false && moved2 == false && aiming2 == false)
                 {
                     joyStickDirectionF = playerShip.GetComponent<Transform>().position - startPos2;
                     StartCoroutine(StartShooting());
@@ -244,7 +247,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
                 touchButtonM.gameObject.SetActive(false);
                 //if the first input is detecting a ended input without any movement
                 //then shoot
-                if (tapTimerIncrement < 0.2f && moved == false && moved2 == false && StationaryShooting2 == false && StationaryShooting == false)
+                if (tapTimerIncrement < 0.2f && moved == false && moved2 == false && aiming2 == false && aiming == false)
                 {
                     joyStickDirectionF = playerShip.GetComponent<Transform>().position - startPos;
                     StartCoroutine(StartShooting());
@@ -305,7 +308,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
                     touchAreaM.transform.localScale = new Vector3(joyStickDirectionM.magnitude * scaleModifier, joyStickDirectionM.magnitude * scaleModifier, joyStickDirectionM.magnitude * scaleModifier);
                     if (t.deltaPosition.magnitude > 8.0f)
                     {
-                        Debug.DrawLine(mousePosM, startPosM);
+                        Debug.DrawLine(mousePosM2, startPosM2);
                         moved2 = true;
                         touchAreaM.gameObject.SetActive(true);
                         touchButtonM.gameObject.SetActive(true);

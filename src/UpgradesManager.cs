@@ -331,10 +331,10 @@ public class UpgradesManager : MonoBehaviour {
 		if (MoneyManager.coinNow < 200000) {
 			promptBText.text = "You don't have enough Coins";
 			yesButtonB.gameObject.SetActive (false);
-		} else if (MoneyManager.coinNow > 200000 && at == 1) {
+		} else if (MoneyManager.coinNow >= 200000 && at == 1) {
 			promptBText.text = "You are about to purchase an upgrade to The Whippet,This will cost 200,000 cosmic coins, Are you sure?";
 			yesButtonB.gameObject.SetActive (true);
-		} else if (MoneyManager.coinNow > 200000 && at < 1) {
+		} else if (MoneyManager.coinNow >= 200000 && at < 1) {
 			promptBText.text = "You need to upgrade to Bumblebee First!";
 			yesButtonB.gameObject.SetActive (false);
 		}
@@ -349,10 +349,10 @@ public class UpgradesManager : MonoBehaviour {
 		if (MoneyManager.coinNow < 800000) {
 			promptCText.text = "You don't have enough Coins";
 			yesButtonC.gameObject.SetActive (false);
-		} else if (MoneyManager.coinNow > 800000 && at == 2) {
+		} else if (MoneyManager.coinNow >= 800000 && at == 2) {
 			promptCText.text = "You are about to purchase an upgrade to The Maximus G,This will cost 800,000 cosmic coins, Are you sure?";
 			yesButtonC.gameObject.SetActive (true);
-		} else if (MoneyManager.coinNow > 800000 && at < 2) {
+		} else if (MoneyManager.coinNow >= 800000 && at < 2) {
 			promptCText.text = "You need to upgrade to The Whippet First!";
 			yesButtonC.gameObject.SetActive (false);
 		}

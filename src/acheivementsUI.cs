@@ -110,12 +110,14 @@ public class acheivementsUI : MonoBehaviour {
 			o10.SetActive (true);
 			p = rank - 81;
 		}
-		// Ranks from 90 up to the maximum of 99 switch on o11.
-		if (rank >= 90) {
+		// Ranks from 91 up to the maximum of 99 switch on o11.
+		if (rank > 90) {
 			o11.SetActive (true);
+			p = rank - 90;
 		}
-		promotion.value = p;
+		// maxValue first, as for the bars below: a Slider clamps value to its current range.
 		promotion.maxValue = 9;
+		promotion.value = p;
 		// Shows the weighted score itself, not the position within the tier.
 		ranks.text = rank.ToString ();
 

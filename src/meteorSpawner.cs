@@ -118,7 +118,8 @@ public class meteorSpawner : MonoBehaviour {
         
         enemyAmount = GameObject.FindGameObjectsWithTag("Enemy").Length;
         bHoleAmount = GameObject.FindGameObjectsWithTag("Bhole").Length;
-        enemyRemaining.text = "Enemies Remaining  " + spawnedEnemies;
+        // Hazards still to be placed plus the enemies alive now.
+        enemyRemaining.text = "Enemies Remaining  " + (spawnedEnemies + enemyAmount);
 
         // A new wave starts only when no tagged enemies remain, every hazard of the current wave
         // has been placed, and no SpawnWaves coroutine is running.

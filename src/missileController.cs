@@ -54,10 +54,8 @@ public class missileController : MonoBehaviour
         smoke = transform.FindChild("Torch (1)").gameObject.GetComponent<ParticleSystem>();
         flame = transform.FindChild("WhiteSmoke").gameObject.GetComponent<ParticleSystem>();
         rb = GetComponent<Rigidbody>();
-        if (target != null)
-        {
-            StartCoroutine(theShoot());
-        }
+        // Started with or without a target: theShoot waits for one.
+        StartCoroutine(theShoot());
         timer = timeLimit;
     }
 
@@ -97,17 +95,17 @@ public class missileController : MonoBehaviour
     {
         
         Vector3 fireDir = joystickController.GetComponent<JoyStickControllerMove>().joyStickDirectionF;
-        // The impulse is scaled by the frame time, so the launch strength varies with frame rate.
-        rb.AddForce(fireDir.normalized * Time.deltaTime * -300f, ForceMode.Impulse);
+        // A one-off kick, the same at any frame rate.
+        rb.AddForce(fireDir.normalized * -5f, ForceMode.Impulse);
         
         yield return new WaitForSeconds(.4f);
 
-        // Both branches need a target; if FindClosestEnemy returns null here the marker placement
-        // throws.
+        // With no enemy left no marker is placed; the aiming loop below waits for one.
         if (target == null)
         {
             target = FindClosestEnemy();
-            _targets = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
+            if (target != null)
+                _targets = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
 
         }
         else
@@ -184,7 +182,8 @@ public class missileController : MonoBehaviour
                         // Destroy takes effect at the end of the frame, so the lines after it
                         // still run for this frame.
                         Destroy(gameObject);
-                        _targets.SetActive(false);
+                        if (_targets != null)
+                            _targets.SetActive(false);
                         Instantiate(explosion, transform.position, Quaternion.identity);
 					    aud2.Pause();
                         yield return null;

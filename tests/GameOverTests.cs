@@ -187,6 +187,12 @@ public class GameOverTests : GameTest
         Assert.True(Mathf.Abs(shaken.x) <= 0.5f && Mathf.Abs(shaken.y) <= 0.5f && shaken.z == -30);
         Play("wait 0.3");
         Assert.True(GameObject.Find("Main Camera").transform.position.Equals(new Vector3(0, 0, -30)));
+        // a second kill while the first shake runs
+        Kill(-10, -5);
+        Play("wait 0.1");
+        Kill(-4, 7);
+        Play("wait 0.4");
+        Assert.True(GameObject.Find("Main Camera").transform.position.Equals(new Vector3(0, 0, -30)));
         NoErrors();
     }
 
@@ -338,6 +344,19 @@ public class GameOverTests : GameTest
         Play("wait 8");
         Assert.True(near == null);
         Assert.True(far != null);
+        Assert.False(Shown("Missile(Clone)"));
+        NoErrors();
+
+        // fired with no enemy about: it waits, then goes for the first that comes
+        Start(Scenes.Game, ("RktLevel", 3f));
+        Calm();
+        Play("wait 1", "down 0 1700 700", "wait 0.1", "move 0 1750 690", "wait 0.05", "up 0");
+        Assert.True(GameObject.Find("Missile(Clone)").GetComponent<Rigidbody>().velocity.magnitude > 1);
+        Play("wait 1");
+        GameObject late = Spawn("a1", -4, -7).transform.FindChild("Twin1").gameObject;
+        late.GetComponent<TheRotationIlike>().enabled = false;
+        Play("wait 8");
+        Assert.True(late == null);
         Assert.False(Shown("Missile(Clone)"));
         NoErrors();
     }

@@ -62,6 +62,8 @@ public class GameTests : GameTest
         var spots = new (string, float, float)[] { ("a1", -15, 8), ("c1", -15, 0), ("c2", -15, -8), ("t1", 0, -9),
             ("t2", 15, -8), ("v1", 0, 9), ("v2", 15, -2), ("f1", -8, -9) };
         foreach (var (name, x, y) in spots) Spawn(name, x, y);
+        // a split comet comes out turned; it still heads for Earth
+        GameObject.Find("c2(Clone)").transform.rotation = Quaternion.Euler(0, 0, 150);
         Play("wait 0.02");
         Dictionary<GameObject, float> before = GameObject.FindGameObjectsWithTag("Enemy").ToDictionary(e => e, e => e.transform.position.magnitude);
         Transform comet = GameObject.Find("c1(Clone)").transform, twin = GameObject.Find("t1(Clone)").transform.FindChild("Twin1");
@@ -142,6 +144,11 @@ public class GameTests : GameTest
         Assert.Equal(122, ScoreManager.score);
         Assert.Equal(3, spawner.destroyedUnits);
         Assert.Null(GameObject.Find("f1(Clone)"));
+
+        // a comet that runs into the ship is removed
+        Spawn("c1", Ship.position.x, Ship.position.y);
+        Play("wait 0.2");
+        Assert.Null(GameObject.Find("c1(Clone)"));
         NoErrors();
     }
 

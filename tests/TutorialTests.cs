@@ -190,6 +190,13 @@ public class TutorialTests : GameTest
     {
         Start(Scenes.TouchTutorial);
         var pad = Get<T_JoyStickControllerMove>("JoySticKMove");
+        Play("down 0 960 540", "move 0 968 540");   // the first touch of all
+        Assert.False(pad.moved);
+        Play("move 0 1000 540");
+        Assert.True(pad.moved && pad.touchAreaM.activeSelf && pad.touchButtonM.activeSelf);
+        Play("up 0", "wait 0.1");
+        Assert.False(pad.moved);
+
         Play("down 0 1500 540", "up 0");   // a quick tap at world (10, 0)
         Assert.True(pad.shoot);
         Assert.Equal(-10f, pad.joyStickDirectionF.x, 3);
@@ -197,16 +204,17 @@ public class TutorialTests : GameTest
         Play("wait 0.2");
         Assert.False(pad.shoot);
 
-        Play("down 0 960 540", "move 0 968 540");
-        Assert.False(pad.moved);
-        Play("move 0 1000 540");
-        Assert.True(pad.moved && pad.touchAreaM.activeSelf && pad.touchButtonM.activeSelf);
-        Play("up 0", "wait 0.1");
-        Assert.False(pad.moved);
+        // a slow press that never stops is no tap
+        Play("down 0 960 540");
+        for (int i = 1; i <= 18; i++) Play($"move 0 {960 + 2 * i} 540");
+        Play("up 0");
+        Assert.False(pad.shoot);
 
         Play("down 0 960 1000", "wait 0.1");
         Assert.True(pad.StationaryShooting);
         Assert.Equal(-460 / 54f, pad.joyStickDirectionF.y, 3);
+        Play("up 0");   // an aim lifted is no tap
+        Assert.False(pad.shoot);
         NoErrors();
     }
 
@@ -229,6 +237,10 @@ public class TutorialTests : GameTest
         Assert.Equal(-2f, pad.joyStickDirectionF.x, 3);
         Play("up 1");
         Assert.False(pad.moved || pad.shoot);
+        // the move finger dragged across the middle still moves
+        Play("move 0 1100 540", "move 0 1150 540");
+        Assert.True(pad.moved && !pad.shoot);
+        Assert.Equal(-650 / 54f, pad.joyStickDirectionM.x, 3);
         NoErrors();
     }
 
@@ -246,6 +258,10 @@ public class TutorialTests : GameTest
         Play("down 0 500 540", "wait 0.1");
         Assert.True(stick.touchArea.activeSelf && stick.touchButton.activeSelf);
         Play("move 0 392 540");
+        Assert.Equal(2f, stick.touchArea.transform.localScale.x, 3);
+        // a second finger neither moves the anchor nor hides the stick
+        Play("down 1 1500 540", "move 1 1550 540");
+        Assert.True(stick.touchArea.activeSelf);
         Assert.Equal(2f, stick.touchArea.transform.localScale.x, 3);
         NoErrors();
     }
