@@ -65,6 +65,7 @@ public class JoyStickControllerMove : MonoBehaviour {
 	public float sensitivity = 0.03f;
 	
 	private float timer;
+	private float timer2;
 	private float timeIncrement;
 	public float tapTimer ;
 	public float tapTimerIncrement;
@@ -331,12 +332,12 @@ public class JoyStickControllerMove : MonoBehaviour {
 			}
 			
 			if (n == secondTouchID){
-				timer += timeIncrement;
+				timer2 += timeIncrement;
 
 
 				// The second finger can only aim after the first has swiped (moved3) and while it
 				// is not swiping itself.
-				if (timer > sensitivity && moved3 && !moved2){
+				if (timer2 > sensitivity && moved3 && !moved2){
 					StationaryShooting2 = true; 
 					mousePosF2 = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x,t.position.y,30));
 					joyStickDirectionF = playerShip.GetComponent<Transform> ().position - mousePosF2;
@@ -370,11 +371,11 @@ public class JoyStickControllerMove : MonoBehaviour {
 			
 		}//stationary
 		
-		// timer and startTapTimer are shared by both fingers, so lifting either one resets the
-		// hold and tap timing.
+		// Lifting either finger resets both hold timers and the shared tap timing.
 		if(t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled ) {
 
 			timer = 0;
+			timer2 = 0;
 			startTapTimer = false;
 			
 			if (n != firstTouchID || n == secondTouchID)

@@ -49,6 +49,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
 
     //timers
     private float timer;
+    private float timer2;
     private float timeIncrement;
     private float tapTimer;
     private float tapTimerIncrement;
@@ -185,10 +186,8 @@ public class T_JoyStickControllerMove : MonoBehaviour {
             }
             if (n == secondTouchID)
             {
-                // Both fingers add to the same timer, so two held fingers reach sensitivity
-                // faster.
-                timer += timeIncrement;
-                if (timer > sensitivity && moved3 == true && moved2 == false)
+                timer2 += timeIncrement;
+                if (timer2 > sensitivity && moved3 == true && moved2 == false)
                 {
                     StationaryShooting2 = true;
                     mousePosF2 = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y, 30.0f));
@@ -206,9 +205,10 @@ public class T_JoyStickControllerMove : MonoBehaviour {
         {
             // Read before the flags are cleared below, so a finger that aimed does not also tap.
             bool aiming = StationaryShooting, aiming2 = StationaryShooting2;
-            // The shared timer resets on any finger lift, also restarting the hold count for the
+            // The hold timers reset on any finger lift, also restarting the hold count for the
             // other finger.
             timer = 0;
+            timer2 = 0;
             startTapTimer = false;
             if (n != firstTouchID || n == secondTouchID)
             {
