@@ -51,10 +51,8 @@ public class AutoGridLayout : GridLayoutGroup
         float fittingX = rectTransform.rect.width - ((colsF - 1) * spacing.x) -
                           (padding.right + padding.left);
 
-        Vector2 cellsize = new Vector2(fittingX / colsF, fittingY / rowsF);
-
         // Cell size is set during the horizontal layout pass, so the vertical pass sees the new
         // size.
-        cellSize = cellsize;
+        cellSize = new Vector2(fittingX / colsF, fittingY / rowsF);
     }
 }

@@ -37,7 +37,6 @@ public class BabyCometController : MonoBehaviour {
 
         direction = targetPos - transform.position;
 
-        Rigidbody curRb = GetComponent<Rigidbody>();
         Vector3 newDir1 = Quaternion.AngleAxis(-70, Vector3.forward) * direction;
         Vector3 newDir2 = Quaternion.AngleAxis(70, Vector3.forward) * direction;
 

@@ -88,7 +88,6 @@ public class ComboListener : MonoBehaviour {
 				comboCount = 0;
 
 				Image comboSliderFillImage = comboSliderFill.GetComponent<Image>();
-				var tempColor = comboSliderFillImage.color;
 				comboSliderFillImage.color = originalColor;
 			}
 		}

@@ -26,8 +26,6 @@ public class CometController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		CometDestoyOnImpact cometDestoyOnImpact = GetComponent<CometDestoyOnImpact>();
-
 		cometSpeedModifier = GameObject.Find("meteor spawner").GetComponent<meteorSpawner>().cometSpeedModifier;
 
 		// Uniform random scale between minSize and maxSize.
@@ -43,10 +41,6 @@ public class CometController : MonoBehaviour {
 		
 		//get rigidbody
 		rb = GetComponent<Rigidbody>();
-		
-		//design overtwist
-		Quaternion left = Quaternion.AngleAxis(-70f, direction);
-		Quaternion right = Quaternion.AngleAxis(70f, direction);
 	}
 	
 	// Update is called once per frame

@@ -73,10 +73,9 @@ public class CometDestoyOnImpact : MonoBehaviour {
 			// comet.
 			Quaternion left = Quaternion.Euler(new Vector3(euler.x, euler.y, euler.z + 30));
 			Quaternion right = Quaternion.Euler(new Vector3(euler.x, euler.y, euler.z - 30));
-			string tempName = gameObject.name;
 			// "c2" must be loadable from a Resources folder, or Instantiate receives null.
-			GameObject baby1 = Instantiate(Resources.Load("c2"), transform.position, left) as GameObject;
-			GameObject baby2 = Instantiate(Resources.Load("c2"), transform.position, right) as GameObject;
+			Instantiate(Resources.Load("c2"), transform.position, left);
+			Instantiate(Resources.Load("c2"), transform.position, right);
 
 			// Shock wave clones survive and add no kill; any other hitter is destroyed and
 			// counted.

@@ -70,7 +70,7 @@ public class FireCometDestoyOnImpact : MonoBehaviour
 		{
 			
 			this.isColliding = true;
-		   if (other.tag == ("Bullet") || other.tag == ("Comet Explosion")) {
+		   if (other.tag == "Bullet" || other.tag == "Comet Explosion") {
                cometHealth = cometHealth - 1.0f;
                Instantiate(explosion, this.transform.position, this.transform.rotation);
                // Shockwave clones pass through without being destroyed, so one wave can damage
@@ -88,7 +88,7 @@ public class FireCometDestoyOnImpact : MonoBehaviour
                ScoreManager.score++;
                Destroy(gameObject, 0.5f);
            }
-           if (other.tag == ("Planet"))
+           if (other.tag == "Planet")
            {
                Instantiate(explosion, this.transform.position, this.transform.rotation);
                Destroy(gameObject, 0.2f);

@@ -34,7 +34,6 @@ public class FiringCometController : MonoBehaviour {
         // Recomputed each frame, so the comet follows the planet if it moves.
         direction = targetPos - transform.position;
 
-        Rigidbody rb = GetComponent<Rigidbody>();
 		// The direction is normalised, so speed is Force times the modifier per second whatever
 		// the distance.
 		transform.Translate(direction.normalized * Time.deltaTime * Force * cometSpeedModifier); //move object

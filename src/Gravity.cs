@@ -77,12 +77,12 @@ public class Gravity : MonoBehaviour
             {
                 // Each effect is spawned only if no clone of it exists, so fast repeated wraps do
                 // not stack effects.
-                Instantiate(Resources.Load("TeleportEffect") as GameObject, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Resources.Load("TeleportEffect"), transform.position, Quaternion.identity);
             }
             if (GameObject.Find("TeleportEffect1(Clone)") == null)
             {
                 // The second effect goes at the mirrored x, which is the edge the ship just left.
-                Instantiate(Resources.Load("TeleportEffect1") as GameObject, new Vector3(-transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Resources.Load("TeleportEffect1"), new Vector3(-transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
             }
         }
         if (myTransform.position.x < -17 && insideEventHorizon == false)
@@ -92,11 +92,11 @@ public class Gravity : MonoBehaviour
             
             if (GameObject.Find("TeleportEffect(Clone)") == null)
             {
-                Instantiate(Resources.Load("TeleportEffect") as GameObject, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Resources.Load("TeleportEffect"), transform.position, Quaternion.identity);
             }
             if (GameObject.Find("TeleportEffect1(Clone)") == null)
             {
-                Instantiate(Resources.Load("TeleportEffect1") as GameObject, new Vector3(-transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Resources.Load("TeleportEffect1"), new Vector3(-transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
             }
         }
 
@@ -106,12 +106,12 @@ public class Gravity : MonoBehaviour
             
             if (GameObject.Find("TeleportEffect(Clone)") == null)
             {
-                Instantiate(Resources.Load("TeleportEffect") as GameObject, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Resources.Load("TeleportEffect"), transform.position, Quaternion.identity);
             }
             if (GameObject.Find("TeleportEffect1(Clone)") == null)
             {
             // For vertical wraps the second effect mirrors y instead of x.
-            Instantiate(Resources.Load("TeleportEffect1") as GameObject, new Vector3(transform.position.x, -transform.position.y, transform.position.z), Quaternion.identity);
+            Instantiate(Resources.Load("TeleportEffect1"), new Vector3(transform.position.x, -transform.position.y, transform.position.z), Quaternion.identity);
             }
         }
         if (myTransform.position.y < -10 && insideEventHorizon == false)
@@ -120,11 +120,11 @@ public class Gravity : MonoBehaviour
            
             if (GameObject.Find("TeleportEffect(Clone)") == null)
             {
-                Instantiate(Resources.Load("TeleportEffect") as GameObject, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Resources.Load("TeleportEffect"), transform.position, Quaternion.identity);
             }
             if (GameObject.Find("TeleportEffect1(Clone)") == null)
             {
-                Instantiate(Resources.Load("TeleportEffect1") as GameObject, new Vector3(transform.position.x, -transform.position.y, transform.position.z), Quaternion.identity);
+                Instantiate(Resources.Load("TeleportEffect1"), new Vector3(transform.position.x, -transform.position.y, transform.position.z), Quaternion.identity);
             }
         }
 
@@ -164,7 +164,6 @@ public class Gravity : MonoBehaviour
 			// both objects must exist under those names.
 			GameObject center = GameObject.Find("BlackHole(Clone)").gameObject;
 			targetPosition = center.GetComponent<Transform>();
-			Vector3 tp = center.transform.position - transform.position;
 			Debug.DrawRay(transform.position, center.transform.position);
 			Vector3 newt = center.transform.position;
 			transform.position = Vector3.Lerp(transform.position, new Vector3(newt.x, newt.y, 0),Time.deltaTime*7);

@@ -721,17 +721,15 @@ public class JoyStickControllerMove : MonoBehaviour {
 			touchAreaF.transform.position = Vector3.Lerp(touchAreaF.transform.position,new Vector3(12,-4,0),5 * Time.deltaTime);
 			touchButtonF.transform.position = Vector3.Lerp(touchButtonF.transform.position,new Vector3(12,-4,0),5 * Time.deltaTime);
 			
-			SpriteRenderer lr1 = touchAreaF.GetComponent<SpriteRenderer>();
-			SpriteRenderer lr2 = touchButtonF.GetComponent<SpriteRenderer>();
+			SpriteRenderer areaSprite = touchAreaF.GetComponent<SpriteRenderer>();
+			SpriteRenderer buttonSprite = touchButtonF.GetComponent<SpriteRenderer>();
 
-			TextMesh text = fText;
-			Color lrc1 = new Color (lr1.color.r,lr1.color.g,lr1.color.b,lr1.color.a);
-			lr1.color = Color.Lerp(lr1.color,new Color(lrc1.r,lrc1.g,lrc1.b,0.1f), Time.deltaTime * 10);
+			areaSprite.color = Color.Lerp(areaSprite.color,new Color(areaSprite.color.r,areaSprite.color.g,areaSprite.color.b,0.1f), Time.deltaTime * 10);
 			
-			lr2.color = Color.Lerp(lr2.color, color2, Time.deltaTime * 5);
-			text.color = Color.Lerp (text.color, color2, Time.deltaTime * 5);
+			buttonSprite.color = Color.Lerp(buttonSprite.color, color2, Time.deltaTime * 5);
+			fText.color = Color.Lerp (fText.color, color2, Time.deltaTime * 5);
 
-			lineRendererF.GetComponent<lineRenderer>().c1 = Color.Lerp(new Color (lineRendererF.GetComponent<lineRenderer>().c1.r,lineRendererF.GetComponent<lineRenderer>().c1.g,lineRendererF.GetComponent<lineRenderer>().c1.b,lineRendererF.GetComponent<lineRenderer>().c1.a),new Color(0,0,0,0), Time.deltaTime * 15);
+			lineRendererF.GetComponent<lineRenderer>().c1 = Color.Lerp(lineRendererF.GetComponent<lineRenderer>().c1,new Color(0,0,0,0), Time.deltaTime * 15);
 						
 			yield return null;
 		}
@@ -755,17 +753,15 @@ public class JoyStickControllerMove : MonoBehaviour {
 			touchAreaM.transform.position = Vector3.Lerp(touchAreaM.transform.position,new Vector3(-12,-4,0),5 * Time.deltaTime);
 			touchButtonM.transform.position = Vector3.Lerp(touchButtonM.transform.position,new Vector3(-12,-4,0),5 * Time.deltaTime);
 			
-			SpriteRenderer lr1 = touchAreaM.GetComponent<SpriteRenderer>();
-			SpriteRenderer lr2 = touchButtonM.GetComponent<SpriteRenderer>();
+			SpriteRenderer areaSprite = touchAreaM.GetComponent<SpriteRenderer>();
+			SpriteRenderer buttonSprite = touchButtonM.GetComponent<SpriteRenderer>();
 
-			TextMesh text = mText;
-			Color lrc1 = new Color (lr1.color.r,lr1.color.g,lr1.color.b,lr1.color.a);
-			lr1.color = Color.Lerp(lr1.color,new Color(lrc1.r,lrc1.g,lrc1.b,0.1f), Time.deltaTime * 5);
+			areaSprite.color = Color.Lerp(areaSprite.color,new Color(areaSprite.color.r,areaSprite.color.g,areaSprite.color.b,0.1f), Time.deltaTime * 5);
 			
-			lr2.color = Color.Lerp(lr2.color, color2, Time.deltaTime * 5);
-			text.color = Color.Lerp (text.color, color2, Time.deltaTime * 5);
+			buttonSprite.color = Color.Lerp(buttonSprite.color, color2, Time.deltaTime * 5);
+			mText.color = Color.Lerp (mText.color, color2, Time.deltaTime * 5);
 
-			lineRendererM.GetComponent<lineRenderer>().c1 = Color.Lerp(new Color (lineRendererM.GetComponent<lineRenderer>().c1.r,lineRendererM.GetComponent<lineRenderer>().c1.g,lineRendererM.GetComponent<lineRenderer>().c1.b,lineRendererM.GetComponent<lineRenderer>().c1.a),new Color(0,0,0,0), Time.deltaTime * 15);
+			lineRendererM.GetComponent<lineRenderer>().c1 = Color.Lerp(lineRendererM.GetComponent<lineRenderer>().c1,new Color(0,0,0,0), Time.deltaTime * 15);
 						
 			yield return null;
 		}

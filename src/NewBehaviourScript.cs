@@ -70,10 +70,8 @@ public class NewBehaviourScript : MonoBehaviour {
 		Debug.Log ("GameOver routine");
 		yield return new WaitForSeconds(0.5f);
 
-		Text alpha= goText; 
-
-		alpha.gameObject.SetActive(true);
-		alpha.CrossFadeAlpha(255,0.5f,false);
+		goText.gameObject.SetActive(true);
+		goText.CrossFadeAlpha(255,0.5f,false);
 
 		yield return new WaitForSeconds(0.5f);
 		MainMenuButton.gameObject.SetActive (true);

@@ -109,7 +109,7 @@ public class T_GameStateController : MonoBehaviour {
         if (seconds < 10)
         {
             // Pads single digits with a leading zero so the seconds always take two characters.
-            s_seconds = ("0" + Mathf.RoundToInt(seconds)).ToString();
+            s_seconds = "0" + Mathf.RoundToInt(seconds);
         }
         //if above 10 then the seconds will JUST appear in its right column
         else
@@ -117,7 +117,7 @@ public class T_GameStateController : MonoBehaviour {
             s_seconds = Mathf.RoundToInt(seconds).ToString();
         }
         //display these two readings in the time variable
-        timerDisp = s_minutes + (":") + s_seconds;
+        timerDisp = s_minutes + ":" + s_seconds;
     }  
 
     public void PauseToggle()

@@ -56,6 +56,6 @@ public class TheRotationIlike : MonoBehaviour {
 		transform.rotation *= Quaternion.AngleAxis(correctAngle, direction);
 		// Movement uses the normalized direction, so speed stays at force units per second
 		// regardless of distance to the target.
-		transform.Translate((direction.normalized)* force * Time.deltaTime, Space.World);
+		transform.Translate(direction.normalized * force * Time.deltaTime, Space.World);
 		}
 }

@@ -469,8 +469,7 @@ public class TutorialManager : MonoBehaviour {
         yield return new WaitForSeconds(1f);
 
         earth.SetActive(true);
-        // This assignment enables the collider; the local bool is only a copy of the result.
-        bool rb = earth.GetComponent<Collider>().enabled = true;
+        earth.GetComponent<Collider>().enabled = true;
         earth.GetComponentInChildren<MeshRenderer>().enabled = true;
         halo1.SetActive(true);
 

@@ -434,33 +434,21 @@ public class UpgradesManager : MonoBehaviour {
 		descB.gameObject.SetActive (false);
 		descC.gameObject.SetActive (false);
 
-		Image i;
-		Image a;
-		Image a2;
-		Image a3;
-		Color c;
-		Color c2;
-		Color c3;
-		Color c4;
-		i = image0.GetComponent<Image>();
-		a = imageA.GetComponent<Image>();
-		a2 = imageB.GetComponent<Image>();
-		a3 = imageC.GetComponent<Image>();
+		Color color0 = image0.GetComponent<Image>().color;
+		Color colorA = imageA.GetComponent<Image>().color;
+		Color colorB = imageB.GetComponent<Image>().color;
+		Color colorC = imageC.GetComponent<Image>().color;
 		// Color is a struct, so the alpha is changed on a copy and the copy is assigned back to
 		// the image.
-		c = i.color;
-		c2 = a.color;
-		c3 = a2.color;
-		c4 = a3.color;
-		c.a = 1f;
-		c2.a = .5f;
-		c3.a = .5f;
-		c4.a = .5f;
-		image0.color = c;
-		imageA.color = c2;
-		imageB.color = c3;
-		imageC.color = c4;
-		print ("cf is " + c.a);
+		color0.a = 1f;
+		colorA.a = .5f;
+		colorB.a = .5f;
+		colorC.a = .5f;
+		image0.color = color0;
+		imageA.color = colorA;
+		imageB.color = colorB;
+		imageC.color = colorC;
+		print ("cf is " + color0.a);
 
 		
 
@@ -486,30 +474,18 @@ public class UpgradesManager : MonoBehaviour {
 		}
 		shipBEquipButton.gameObject.SetActive(false);
 		shipCEquipButton.gameObject.SetActive(false);
-		Image i;
-		Image a;
-		Image a2;
-		Image a3;
-		Color c;
-		Color c2;
-		Color c3;
-		Color c4;
-		i = image0.GetComponent<Image>();
-		a = imageA.GetComponent<Image>();
-		a2 = imageB.GetComponent<Image>();
-		a3 = imageC.GetComponent<Image>();
-		c = i.color;
-		c2 = a.color;
-		c3 = a2.color;
-		c4 = a3.color;
-		c.a = .5f;
-		c2.a = 1f;
-		c3.a = .5f;
-		c4.a = .5f;
-		image0.color = c;
-		imageA.color = c2;
-		imageB.color = c3;
-		imageC.color = c4;
+		Color color0 = image0.GetComponent<Image>().color;
+		Color colorA = imageA.GetComponent<Image>().color;
+		Color colorB = imageB.GetComponent<Image>().color;
+		Color colorC = imageC.GetComponent<Image>().color;
+		color0.a = .5f;
+		colorA.a = 1f;
+		colorB.a = .5f;
+		colorC.a = .5f;
+		image0.color = color0;
+		imageA.color = colorA;
+		imageB.color = colorB;
+		imageC.color = colorC;
 
 		desc0.gameObject.SetActive (false);
 		descA.gameObject.SetActive (true);
@@ -531,30 +507,18 @@ public class UpgradesManager : MonoBehaviour {
 			shipBEquipButton.gameObject.SetActive(true);
 		}
 		shipCEquipButton.gameObject.SetActive(false);
-		Image i;
-		Image a;
-		Image a2;
-		Image a3;
-		Color c;
-		Color c2;
-		Color c3;
-		Color c4;
-		i = image0.GetComponent<Image>();
-		a = imageA.GetComponent<Image>();
-		a2 = imageB.GetComponent<Image>();
-		a3 = imageC.GetComponent<Image>();
-		c = i.color;
-		c2 = a.color;
-		c3 = a2.color;
-		c4 = a3.color;
-		c.a = .5f;
-		c2.a = .5f;
-		c3.a = 1f;
-		c4.a = .5f;
-		image0.color = c;
-		imageA.color = c2;
-		imageB.color = c3;
-		imageC.color = c4;
+		Color color0 = image0.GetComponent<Image>().color;
+		Color colorA = imageA.GetComponent<Image>().color;
+		Color colorB = imageB.GetComponent<Image>().color;
+		Color colorC = imageC.GetComponent<Image>().color;
+		color0.a = .5f;
+		colorA.a = .5f;
+		colorB.a = 1f;
+		colorC.a = .5f;
+		image0.color = color0;
+		imageA.color = colorA;
+		imageB.color = colorB;
+		imageC.color = colorC;
 
 		desc0.gameObject.SetActive (false);
 		descA.gameObject.SetActive (false);
@@ -576,30 +540,18 @@ public class UpgradesManager : MonoBehaviour {
 		if (at>=3) {
 			shipCEquipButton.gameObject.SetActive(true);
 		}
-		Image i;
-		Image a;
-		Image a2;
-		Image a3;
-		Color c;
-		Color c2;
-		Color c3;
-		Color c4;
-		i = image0.GetComponent<Image>();
-		a = imageA.GetComponent<Image>();
-		a2 = imageB.GetComponent<Image>();
-		a3 = imageC.GetComponent<Image>();
-		c = i.color;
-		c2 = a.color;
-		c3 = a2.color;
-		c4 = a3.color;
-		c.a = .5f;
-		c2.a = .5f;
-		c3.a = .5f;
-		c4.a = 1f;
-		image0.color = c;
-		imageA.color = c2;
-		imageB.color = c3;
-		imageC.color = c4;
+		Color color0 = image0.GetComponent<Image>().color;
+		Color colorA = imageA.GetComponent<Image>().color;
+		Color colorB = imageB.GetComponent<Image>().color;
+		Color colorC = imageC.GetComponent<Image>().color;
+		color0.a = .5f;
+		colorA.a = .5f;
+		colorB.a = .5f;
+		colorC.a = 1f;
+		image0.color = color0;
+		imageA.color = colorA;
+		imageB.color = colorB;
+		imageC.color = colorC;
 
 		desc0.gameObject.SetActive (false);
 		descA.gameObject.SetActive (false);
@@ -631,30 +583,18 @@ public class UpgradesManager : MonoBehaviour {
 	/// One description is shown at a time.
 	/// </summary>
 	public void ShockWaveSelected() {
-		Image shockWaveImage;
-		Image AutoBrakesImage;
-		Image revivesImage;
-		Image rktImage2;
-		Color shockWaveImageColor;
-		Color AutoBrakesImageColor;
-		Color revivesImageColor;
-		Color rktColor;
-		shockWaveImage = shoCkwaveImage.GetComponent<Image>();
-		AutoBrakesImage = this.AutobrakesImage.GetComponent<Image>();
-		revivesImage = this.revivesImage.GetComponent<Image>();
-		rktImage2 = this.rktImage.GetComponent<Image>();
-		shockWaveImageColor = shockWaveImage.color;
-		AutoBrakesImageColor = AutoBrakesImage.color;
-		revivesImageColor = revivesImage.color;
-		rktColor = rktImage2.color;
+		Color shockWaveImageColor = shoCkwaveImage.GetComponent<Image>().color;
+		Color AutoBrakesImageColor = AutobrakesImage.GetComponent<Image>().color;
+		Color revivesImageColor = revivesImage.GetComponent<Image>().color;
+		Color rktColor = rktImage.GetComponent<Image>().color;
 		shockWaveImageColor.a = 1f;
 		AutoBrakesImageColor.a = .3f;
 		revivesImageColor.a = .3f;
 		rktColor.a = .3f;
 		shoCkwaveImage.color = shockWaveImageColor;
-		this.AutobrakesImage.color = AutoBrakesImageColor;
-		this.revivesImage.color = revivesImageColor;
-		this.rktImage.color = rktColor;
+		AutobrakesImage.color = AutoBrakesImageColor;
+		revivesImage.color = revivesImageColor;
+		rktImage.color = rktColor;
 
 		descSW.gameObject.SetActive (true);
 		descAB.gameObject.SetActive (false);
@@ -663,30 +603,18 @@ public class UpgradesManager : MonoBehaviour {
 		
 	}
 	public void AutoBrakesSelected() {
-		Image shockWaveImage;
-		Image AutoBrakesImage;
-		Image revivesImage;
-		Image rktImage2;
-		Color shockWaveImageColor;
-		Color AutoBrakesImageColor;
-		Color revivesImageColor;
-		Color rktColor;
-		shockWaveImage = shoCkwaveImage.GetComponent<Image>();
-		AutoBrakesImage = this.AutobrakesImage.GetComponent<Image>();
-		revivesImage = this.revivesImage.GetComponent<Image>();
-		rktImage2 = this.rktImage.GetComponent<Image>();
-		shockWaveImageColor = shockWaveImage.color;
-		AutoBrakesImageColor = AutoBrakesImage.color;
-		revivesImageColor = revivesImage.color;
-		rktColor = rktImage2.color;
+		Color shockWaveImageColor = shoCkwaveImage.GetComponent<Image>().color;
+		Color AutoBrakesImageColor = AutobrakesImage.GetComponent<Image>().color;
+		Color revivesImageColor = revivesImage.GetComponent<Image>().color;
+		Color rktColor = rktImage.GetComponent<Image>().color;
 		shockWaveImageColor.a = .3f;
 		AutoBrakesImageColor.a = 1f;
 		revivesImageColor.a = .3f;
 		rktColor.a = .3f;
 		shoCkwaveImage.color = shockWaveImageColor;
-		this.AutobrakesImage.color = AutoBrakesImageColor;
-		this.revivesImage.color = revivesImageColor;
-		this.rktImage.color = rktColor;
+		AutobrakesImage.color = AutoBrakesImageColor;
+		revivesImage.color = revivesImageColor;
+		rktImage.color = rktColor;
 		
 
 		descSW.gameObject.SetActive (false);
@@ -696,30 +624,18 @@ public class UpgradesManager : MonoBehaviour {
 		
 	}
 	public void RktsSelected() {
-		Image shockWaveImage;
-		Image AutoBrakesImage;
-		Image revivesImage;
-		Image rktImage2;
-		Color shockWaveImageColor;
-		Color AutoBrakesImageColor;
-		Color revivesImageColor;
-		Color rktColor;
-		shockWaveImage = shoCkwaveImage.GetComponent<Image>();
-		AutoBrakesImage = this.AutobrakesImage.GetComponent<Image>();
-		revivesImage = this.revivesImage.GetComponent<Image>();
-		rktImage2 = this.rktImage.GetComponent<Image>();
-		shockWaveImageColor = shockWaveImage.color;
-		AutoBrakesImageColor = AutoBrakesImage.color;
-		revivesImageColor = revivesImage.color;
-		rktColor = rktImage2.color;
+		Color shockWaveImageColor = shoCkwaveImage.GetComponent<Image>().color;
+		Color AutoBrakesImageColor = AutobrakesImage.GetComponent<Image>().color;
+		Color revivesImageColor = revivesImage.GetComponent<Image>().color;
+		Color rktColor = rktImage.GetComponent<Image>().color;
 		shockWaveImageColor.a = .3f;
 		AutoBrakesImageColor.a = .3f;
 		revivesImageColor.a = .3f;
 		rktColor.a = 1f;
 		shoCkwaveImage.color = shockWaveImageColor;
-		this.AutobrakesImage.color = AutoBrakesImageColor;
-		this.revivesImage.color = revivesImageColor;
-		this.rktImage.color = rktColor;
+		AutobrakesImage.color = AutoBrakesImageColor;
+		revivesImage.color = revivesImageColor;
+		rktImage.color = rktColor;
 
 		descSW.gameObject.SetActive (false);
 		descAB.gameObject.SetActive (false);
@@ -729,30 +645,18 @@ public class UpgradesManager : MonoBehaviour {
 	}
 
 	public void RevivesSelected() {
-		Image shockWaveImage;
-		Image AutoBrakesImage;
-		Image revivesImage;
-		Image rktImage2;
-		Color shockWaveImageColor;
-		Color AutoBrakesImageColor;
-		Color revivesImageColor;
-		Color rktColor;
-		shockWaveImage = shoCkwaveImage.GetComponent<Image>();
-		AutoBrakesImage = this.AutobrakesImage.GetComponent<Image>();
-		revivesImage = this.revivesImage.GetComponent<Image>();
-		rktImage2 = this.rktImage.GetComponent<Image>();
-		shockWaveImageColor = shockWaveImage.color;
-		AutoBrakesImageColor = AutoBrakesImage.color;
-		revivesImageColor = revivesImage.color;
-		rktColor = rktImage2.color;
+		Color shockWaveImageColor = shoCkwaveImage.GetComponent<Image>().color;
+		Color AutoBrakesImageColor = AutobrakesImage.GetComponent<Image>().color;
+		Color revivesImageColor = revivesImage.GetComponent<Image>().color;
+		Color rktColor = rktImage.GetComponent<Image>().color;
 		shockWaveImageColor.a = .3f;
 		AutoBrakesImageColor.a = .3f;
 		revivesImageColor.a = 1f;
 		rktColor.a = .3f;
 		shoCkwaveImage.color = shockWaveImageColor;
-		this.AutobrakesImage.color = AutoBrakesImageColor;
-		this.revivesImage.color = revivesImageColor;
-		this.rktImage.color = rktColor;
+		AutobrakesImage.color = AutoBrakesImageColor;
+		revivesImage.color = revivesImageColor;
+		rktImage.color = rktColor;
 
 		descSW.gameObject.SetActive (false);
 		descAB.gameObject.SetActive (false);

@@ -307,17 +307,6 @@ public class acheivementsUI : MonoBehaviour {
 			a15.GetComponent<CanvasGroup>().alpha = 1;
 			c15.gameObject.SetActive (true);
 		}
-		s15.maxValue = 150; s15.value = totalShockwaves;
-		if (totalShockwaves >= 150) {
-			t15.text = 150.ToString();}
-		else {t15.text = totalShockwaves.ToString();}
-		if (PlayerPrefs.GetInt ("a15") == 0) {
-			a15.GetComponent<CanvasGroup>().alpha = 0.4f;
-			c15.gameObject.SetActive (false);
-		} else {
-			a15.GetComponent<CanvasGroup>().alpha = 1;
-			c15.gameObject.SetActive (true);
-		}
 
 		//Total Time in minutes
 		totalTime = PlayerPrefs.GetFloat("TotalTime");

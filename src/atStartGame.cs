@@ -13,7 +13,6 @@ public class atStartGame : MonoBehaviour {
 		Time.timeScale = 1;
 		StartCoroutine (LoadLevel ());
 		fadeinPanel.SetActive (true);
-		float a = PlayerPrefs.GetFloat ("WaveNumber");
 	}
 
 	IEnumerator LoadLevel (){

@@ -15,7 +15,6 @@ public class atStartGameMainMenu : MonoBehaviour {
 		Time.timeScale=1;
 		StartCoroutine(LoadLevel());
 		fadeinPanel.SetActive(true);
-		float numeroWave = PlayerPrefs.GetFloat("WaveNumber");
 	}
 
 	IEnumerator LoadLevel()

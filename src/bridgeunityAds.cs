@@ -7,7 +7,7 @@ public class bridgeunityAds : MonoBehaviour {
 
 	private void Start () {
 		// This replaces any Inspector assignment; if no object has this name, showAd will throw.
-		unityAdsManager = GameObject.Find("UnityAdsController") as GameObject;
+		unityAdsManager = GameObject.Find("UnityAdsController");
 	}
 
 	public void showAd () {

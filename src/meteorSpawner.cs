@@ -133,25 +133,21 @@ public class meteorSpawner : MonoBehaviour {
         {
 
             countDown -= Time.deltaTime;
-            Text textField = timer;
-            Text caution = WaveCaution;
             // Compares against 3.5, the default startWait, so the countdown shows from the first
             // frame only while startWait stays at that value.
             if (countDown < 3.5 && GameStateController.go != true)
             {
-                textField.CrossFadeAlpha(150, 0.2f, true);
-                caution.CrossFadeAlpha(150, 0.2f, true);
-                textField.text = countDown.ToString("0");
+                timer.CrossFadeAlpha(150, 0.2f, true);
+                WaveCaution.CrossFadeAlpha(150, 0.2f, true);
+                timer.text = countDown.ToString("0");
             }
         }
         // Resets countDown every frame while idle so the next countdown always begins from
         // startWait.
         if (startTimer == false || GameStateController.go == true)
         {
-            Text textField = timer;
-            Text caution = WaveCaution;
-            caution.CrossFadeAlpha(0, 0.2f, true);
-            textField.CrossFadeAlpha(0, 0.2f, true);
+            WaveCaution.CrossFadeAlpha(0, 0.2f, true);
+            timer.CrossFadeAlpha(0, 0.2f, true);
             countDown = startWait;
         }
         WaveCaution.text = "WAVE  " + (waveNumber + 1f) + "  IN";
@@ -298,8 +294,7 @@ public class meteorSpawner : MonoBehaviour {
             bossRandomizer = Random.value;
 			// Must follow the increment: wave 10 yields 23 hazards.
 			hazardCount = (int)waveNumber * 2 + 3;
-            Text text = Wave;
-            text.text = "Wave " + waveNumber;
+            Wave.text = "Wave " + waveNumber;
             // spawnedEnemies counts hazards still to be placed and is decremented per
             // instantiation, which keeps Update from starting a second wave meanwhile.
             spawnedEnemies = hazardCount;
@@ -577,8 +572,7 @@ public class meteorSpawner : MonoBehaviour {
         // Only one f1 boss may exist; it appears at the last hazard spawn position.
         if (GameObject.Find("f1(Clone)") == null)
         {
-            GameObject cs = Resources.Load("f1") as GameObject;
-            Instantiate(cs, spawnPosition, Quaternion.identity);
+            Instantiate(Resources.Load("f1"), spawnPosition, Quaternion.identity);
             return;
         }
     }

@@ -45,35 +45,28 @@ public class waveScroller : MonoBehaviour
             Text newText = newButton.GetComponentInChildren<Text>();
             newText.text = i.ToString();
             newButton.transform.SetParent(scrollList.transform, false);
-            Button temp = newButton.GetComponent<Button>();
             // Copy the loop variable so each listener keeps its own wave number rather than
             // sharing i.
             int tempInt = i;
-            temp.onClick.AddListener(() => populate(tempInt));
+            newButton.GetComponent<Button>().onClick.AddListener(() => populate(tempInt));
             Image tempImage = newButton.GetComponent<Image>();
-
-            Color c = tempImage.color;
 
             // Bands of 25 waves: 1-25 blue, 26-50 green, 51-75 yellow, 76 and up red.
             if (i <= 25)
             {
-                c = blue;
-                tempImage.color = c;
+                tempImage.color = blue;
             }
             else if (i > 25 && i <= 50)
             {
-                c = green;
-                tempImage.color = c;
+                tempImage.color = green;
             }
             else if (i > 50 && i <= 75)
             {
-                c = yellow;
-                tempImage.color = c;
+                tempImage.color = yellow;
             }
             else if (i > 75)
             {
-                c = red;
-                tempImage.color = c;
+                tempImage.color = red;
             }
         }
 
