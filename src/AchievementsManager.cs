@@ -29,7 +29,7 @@ public class AchievementsManager : MonoBehaviour {
     /// Stored lifetime near-miss count at scene start. This round's count is added on top of it,
     /// and the sum is written back in OnDisable.
     /// </summary>
-    private float initialNeearMiss;
+    private float initialNearMiss;
     private float roundNearMiss;
     /// <summary>
     /// Stored lifetime shockwave count at scene start. It is added to roundShockWaves, which
@@ -127,7 +127,7 @@ public class AchievementsManager : MonoBehaviour {
 
     void Start () {
         // A missing key reads as 0, so a fresh install starts all totals from zero.
-        initialNeearMiss = PlayerPrefs.GetFloat("TotalNearMiss", 0);
+        initialNearMiss = PlayerPrefs.GetFloat("TotalNearMiss", 0);
         initialShockWaves = PlayerPrefs.GetInt("TotalShockWaves", 0);
         totalEnemies0 = PlayerPrefs.GetFloat("TotalEnemies0", 0);
         totalEnemies1 = PlayerPrefs.GetFloat("TotalEnemies1", 0);
@@ -179,7 +179,7 @@ public class AchievementsManager : MonoBehaviour {
         TotalShockWaves = initialShockWaves + roundShockWaves;
         totalTimePlayed = GoReportController.GetComponent<GameOverScriptController>().totalTime;
         roundNearMiss = GoReportController.GetComponent<GameOverScriptController>()._nearMiss;
-        totalNearMiss = initialNeearMiss + roundNearMiss;
+        totalNearMiss = initialNearMiss + roundNearMiss;
         
         // Kill checks use this value directly with no stored offset, so whether it covers one
         // round or a lifetime depends on GameOverScriptController.

@@ -165,8 +165,8 @@ public class Gravity : MonoBehaviour
 			GameObject center = GameObject.Find("BlackHole(Clone)").gameObject;
 			targetPosition = center.GetComponent<Transform>();
 			Debug.DrawRay(transform.position, center.transform.position);
-			Vector3 newt = center.transform.position;
-			transform.position = Vector3.Lerp(transform.position, new Vector3(newt.x, newt.y, 0),Time.deltaTime*7);
+			Vector3 holePosition = center.transform.position;
+			transform.position = Vector3.Lerp(transform.position, new Vector3(holePosition.x, holePosition.y, 0),Time.deltaTime*7);
 			transform.Rotate(0, 0, 400 * Time.deltaTime);
             transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(0, 0, 0), Time.deltaTime*2);
 		  // The flag check keeps GameOverNow from being called again every frame during the fall.

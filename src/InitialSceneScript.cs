@@ -8,7 +8,7 @@ public class InitialSceneScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Shows the splash scene for 2 seconds before loading the menu.
+        // Shows the splash scene for 2 seconds, then loads scene 1.
         Invoke("StartMainMenu", 2f);
     }
 
@@ -21,7 +21,7 @@ public class InitialSceneScript : MonoBehaviour
     
     public void StartMainMenu()
     {
-        // Loads by build index, so the main menu must be scene 1 in the build settings.
+        // Loads by build index: scene 1.
         Application.LoadLevel(1);
     }
 

@@ -98,8 +98,8 @@ public class JoyStickControllerMove : MonoBehaviour {
 	bool right;
 	int secondTouchID;
 	int firstTouchID;
-	float inisens;
-	bool moved3;
+	float savedSensitivity;
+	bool firstFingerSwiped;
 
 	bool allowshoot;
 	public  float fireCoolDown;
@@ -128,9 +128,9 @@ public class JoyStickControllerMove : MonoBehaviour {
 		}
 
 		sensitivity = PlayerPrefs.GetFloat("Sensitivity",0.05f);
-		// inisens keeps the chosen sensitivity so Update can put it back after zeroing it during a
-		// swipe.
-		inisens= sensitivity;
+		// savedSensitivity keeps the chosen sensitivity so Update can put it back after zeroing it
+		// during a swipe.
+		savedSensitivity= sensitivity;
 		
 		sensitivitySlider.GetComponent<Slider>().value = sensitivity;
 		
@@ -186,7 +186,7 @@ public class JoyStickControllerMove : MonoBehaviour {
 				sensitivity = 0;
 		}
 		else
-			sensitivity = inisens;
+			sensitivity = savedSensitivity;
 
 		fireCoolDown -= Time.deltaTime;
 
@@ -208,9 +208,9 @@ public class JoyStickControllerMove : MonoBehaviour {
 		for (int i = 0; i < Input.touches.Length; i++) {
 
 			if (allowTouch && controlCache == 1){
-				processATouchPerFingerCodeNumber (Input.touches [i], Input.touches [i].fingerId);
+				processSwipeTouch (Input.touches [i], Input.touches [i].fingerId);
 			}else if (allowTouch && controlCache == 0){
-				processATouchPerFingerCodeNumber1 (Input.touches[i], Input.touches[i].fingerId);
+				processTwinStickTouch (Input.touches[i], Input.touches[i].fingerId);
 			}
 		}
 
@@ -232,7 +232,7 @@ public class JoyStickControllerMove : MonoBehaviour {
 	/// Swipe mode. The first finger steers by dragging, a finger held still aims fire at its point,
 	/// and a short tap fires toward the spot where it landed.
 	/// </summary>
-	void processATouchPerFingerCodeNumber(Touch t, int n) {
+	void processSwipeTouch(Touch t, int n) {
 	
 
 		
@@ -335,9 +335,9 @@ public class JoyStickControllerMove : MonoBehaviour {
 				timer2 += timeIncrement;
 
 
-				// The second finger can only aim after the first has swiped (moved3) and while it
+				// The second finger can only aim after the first has swiped (firstFingerSwiped) and while it
 				// is not swiping itself.
-				if (timer2 > sensitivity && moved3 && !moved2){
+				if (timer2 > sensitivity && firstFingerSwiped && !moved2){
 					StationaryShooting2 = true; 
 					mousePosF2 = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x,t.position.y,30));
 					joyStickDirectionF = playerShip.GetComponent<Transform> ().position - mousePosF2;
@@ -383,7 +383,7 @@ public class JoyStickControllerMove : MonoBehaviour {
 
 			if (n == firstTouchID  || n != secondTouchID){
 				StationaryShooting = false;
-				moved3 = false;
+				firstFingerSwiped = false;
 			}
 
 			if (n != firstTouchID || n == secondTouchID){
@@ -476,7 +476,7 @@ public class JoyStickControllerMove : MonoBehaviour {
 					moved = true;
 					clampTimer = 0.3f;
 					allowshoot = false;
-					moved3 = true;
+					firstFingerSwiped = true;
 
 					touchAreaM.gameObject.SetActive(true);
 					touchButtonM.gameObject.SetActive(true);
@@ -538,7 +538,7 @@ public class JoyStickControllerMove : MonoBehaviour {
 	/// Twin-stick mode. A touch that lands left of world x 0 owns the move stick and one landing
 	/// right of it owns the fire stick. A touch at exactly x 0 owns neither.
 	/// </summary>
-	void processATouchPerFingerCodeNumber1(Touch t , int n){
+	void processTwinStickTouch(Touch t , int n){
 		
 		if (t.phase == TouchPhase.Began) {
 						Vector2 pos = t.position;
@@ -696,12 +696,12 @@ public class JoyStickControllerMove : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Saves the slider value as the new sensitivity, kept in inisens as well so it survives
+	/// Saves the slider value as the new sensitivity, kept in savedSensitivity as well so it survives
 	/// Update's zeroing.
 	/// </summary>
 	public void changeSensitivity(){
 		sensitivity = sensitivitySlider.GetComponent<Slider>().value;
-		inisens = sensitivitySlider.GetComponent<Slider >().value;
+		savedSensitivity = sensitivitySlider.GetComponent<Slider >().value;
 		PlayerPrefs.SetFloat("Sensitivity",sensitivity);
 		PlayerPrefs.Save();
 	}

@@ -65,14 +65,14 @@ public class JoyStickControllerMoveBackup : MonoBehaviour {
 		
 		
 		for (int i = 0; i < Input.touches.Length; i++) {
-			processATouchPerFingerCodeNumber (Input.touches [i], Input.touches [i].fingerId);
+			processTwinStickTouch (Input.touches [i], Input.touches [i].fingerId);
 			
 		}
 		
 		
 	}
 	
-	void processATouchPerFingerCodeNumber(Touch t, int n) {
+	void processTwinStickTouch(Touch t, int n) {
 		
 		//New Position Recorder
 		if(t.phase == TouchPhase.Began) {	

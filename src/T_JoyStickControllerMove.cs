@@ -66,7 +66,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
     // 20 stands for no finger, as after a tap.
     private int secondTouchID = 20;
     private int firstTouchID;
-    private bool moved3 = false;
+    private bool firstFingerSwiped = false;
 
     private string joystick;
 
@@ -86,7 +86,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
         {
             // Each finger is handled separately by its fingerId so two thumbs can move and aim at
             // once.
-            processATouchPerFingerCodeNumber(Input.touches[i], Input.touches[i].fingerId);
+            processSwipeTouch(Input.touches[i], Input.touches[i].fingerId);
         }
 
         //increment the timer per second using time.deltatime.
@@ -98,16 +98,16 @@ public class T_JoyStickControllerMove : MonoBehaviour {
         {
             // Adds up while a finger is down, so the tap checks compare the press time against
             // 0.2 seconds.
-            tapTimerIncrement += Time.deltaTime;
+            tapTimer += Time.deltaTime;
         }
         else
         {
-            tapTimerIncrement = 0;
+            tapTimer = 0;
         }
     }
 
     //this is the method which defines my touch inputs
-    void processATouchPerFingerCodeNumber(Touch t, int n)
+    void processSwipeTouch(Touch t, int n)
     {
 
         //the touch has started
@@ -187,7 +187,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
             if (n == secondTouchID)
             {
                 timer2 += timeIncrement;
-                if (timer2 > sensitivity && moved3 == true && moved2 == false)
+                if (timer2 > sensitivity && firstFingerSwiped == true && moved2 == false)
                 {
                     StationaryShooting2 = true;
                     mousePosF2 = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x, t.position.y, 30.0f));
@@ -219,7 +219,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
             if (n == firstTouchID || n != secondTouchID)
             {
                 StationaryShooting = false;
-                moved3 = false;
+                firstFingerSwiped = false;
             }
             if (n != firstTouchID || n == secondTouchID)
             {
@@ -228,7 +228,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
                 touchButtonM.gameObject.SetActive(false);
                 //if the second input is detecting a ended input without any movement
                 //then shoot
-                if (tapTimerIncrement < 0.2f && moved == false && moved2 == false && aiming2 == false)
+                if (tapTimer < 0.2f && moved == false && moved2 == false && aiming2 == false)
                 {
                     joyStickDirectionF = playerShip.GetComponent<Transform>().position - startPos2;
                     StartCoroutine(StartShooting());
@@ -247,7 +247,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
                 touchButtonM.gameObject.SetActive(false);
                 //if the first input is detecting a ended input without any movement
                 //then shoot
-                if (tapTimerIncrement < 0.2f && moved == false && moved2 == false && aiming2 == false && aiming == false)
+                if (tapTimer < 0.2f && moved == false && moved2 == false && aiming2 == false && aiming == false)
                 {
                     joyStickDirectionF = playerShip.GetComponent<Transform>().position - startPos;
                     StartCoroutine(StartShooting());
@@ -281,7 +281,7 @@ public class T_JoyStickControllerMove : MonoBehaviour {
                     {
                         Debug.DrawLine(mousePosM, startPosM);
                         moved = true;
-                        moved3 = true;
+                        firstFingerSwiped = true;
                         touchAreaM.gameObject.SetActive(true);
                         touchButtonM.gameObject.SetActive(true);
                     }

@@ -24,7 +24,7 @@ public class TutorialInstantiateLazer : MonoBehaviour {
     public GameObject sound;
     public AudioSource soot;
 
-    bool habal;
+    bool mutedAtStart;
 	
 	// Use this for initialization
 	void Start () {
@@ -33,7 +33,7 @@ public class TutorialInstantiateLazer : MonoBehaviour {
 		bulletUpgrade = PlayerPrefs.GetInt("BulletLevel");
 
         soot = sound.GetComponent<AudioSource>();
-        habal = soot.mute;
+        mutedAtStart = soot.mute;
 
         if (bulletUpgrade == 0) {
 		projectile = Resources.Load("Lazer") as GameObject;

@@ -55,7 +55,7 @@ public class TutorialManager : MonoBehaviour {
     /// <summary>
     /// Pause in seconds between the scripted taps in TapShoot.
     /// </summary>
-    float tuner = 0.8f;
+    float tapPause = 0.8f;
 	// Use this for initialization
 	void Start () {
 
@@ -194,7 +194,7 @@ public class TutorialManager : MonoBehaviour {
 
         /// <summary>
         /// Four scripted taps at fixed world points; each fires for 0.2 s, keeps the hand shown 0.5
-        /// s more, then waits tuner seconds before the next tap.
+        /// s more, then waits tapPause seconds before the next tap.
         /// </summary>
         IEnumerator TapShoot()
         {
@@ -214,7 +214,7 @@ public class TutorialManager : MonoBehaviour {
 
         yield return new WaitForSeconds(.5f);
         tapHand.SetActive(false);
-        yield return new WaitForSeconds(tuner);
+        yield return new WaitForSeconds(tapPause);
 
         tapHand.SetActive(true);
 
@@ -228,7 +228,7 @@ public class TutorialManager : MonoBehaviour {
 
         yield return new WaitForSeconds(.5f);
         tapHand.SetActive(false);
-        yield return new WaitForSeconds(tuner);
+        yield return new WaitForSeconds(tapPause);
 
         tapHand.SetActive(true);
 
@@ -242,7 +242,7 @@ public class TutorialManager : MonoBehaviour {
 
         yield return new WaitForSeconds(.5f);
         tapHand.SetActive(false);
-        yield return new WaitForSeconds(tuner);
+        yield return new WaitForSeconds(tapPause);
 
         tapHand.SetActive(true);
 
@@ -256,7 +256,7 @@ public class TutorialManager : MonoBehaviour {
 
         yield return new WaitForSeconds(.5f);
         tapHand.SetActive(false);
-        yield return new WaitForSeconds(tuner);
+        yield return new WaitForSeconds(tapPause);
 
 
 

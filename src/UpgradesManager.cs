@@ -75,7 +75,7 @@ public class UpgradesManager : MonoBehaviour {
 	public Text rktLevelText;
 	public float rktLevel;
 	public Text rktNextUpgradeText;
-	private int at;
+	private int bulletLevel;
 	private int equippedShip;
 	private string bulletLevelKey = "BulletLevel";
 
@@ -150,11 +150,11 @@ public class UpgradesManager : MonoBehaviour {
 		// The saved value counts ships bought in order: 0 none, 1 Bumblebee, 2 up to The Whippet,
 		// 3 all. Ownership is cumulative, so each branch also marks every cheaper ship as
 		// purchased. Reading it every frame lets a purchase show on the next frame.
-		at = PlayerPrefs.GetInt (bulletLevelKey);
-		if (at == 0) {
+		bulletLevel = PlayerPrefs.GetInt (bulletLevelKey);
+		if (bulletLevel == 0) {
 			ship0EquipButton.GetComponent<Button> ().interactable = true;
 		}
-		if (at == 1) {
+		if (bulletLevel == 1) {
 			shipAButton.GetComponent<Button>().interactable = false;
 			// The font shrinks to 13 so "Purchased" fits on the button.
 			buttonAText.text = "Purchased";
@@ -162,7 +162,7 @@ public class UpgradesManager : MonoBehaviour {
 			ship0EquipButton.GetComponent<Button>().interactable = true;
 			shipAEquipButton.GetComponent<Button>().interactable = true;
 		
-		} else if (at == 2) {
+		} else if (bulletLevel == 2) {
 			shipAButton.GetComponent<Button>().interactable = false;
 			shipBButton.GetComponent<Button>().interactable = false;
 			buttonBText.text = "Purchased";
@@ -174,7 +174,7 @@ public class UpgradesManager : MonoBehaviour {
 			shipAEquipButton.GetComponent<Button>().interactable = true;
 			shipBEquipButton.GetComponent<Button>().interactable = true;
 
-		} else if (at == 3) {
+		} else if (bulletLevel == 3) {
 			shipAButton.GetComponent<Button>().interactable = false;
 			shipBButton.GetComponent<Button>().interactable = false;
 			shipCButton.GetComponent<Button>().interactable = false;
@@ -322,8 +322,9 @@ public class UpgradesManager : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// The Whippet costs 200,000 and is offered only while exactly Bumblebee is owned (at == 1).
-	/// With too few coins, the coin message takes precedence over the missing prerequisite.
+	/// The Whippet costs 200,000 and is offered only while exactly Bumblebee is owned
+	/// (bulletLevel == 1). With too few coins, the coin message takes precedence over the missing
+	/// prerequisite.
 	/// </summary>
 	public void ShowPromptB() {
 		promptB.gameObject.SetActive (true);
@@ -331,17 +332,17 @@ public class UpgradesManager : MonoBehaviour {
 		if (MoneyManager.coinNow < 200000) {
 			promptBText.text = "You don't have enough Coins";
 			yesButtonB.gameObject.SetActive (false);
-		} else if (MoneyManager.coinNow >= 200000 && at == 1) {
+		} else if (MoneyManager.coinNow >= 200000 && bulletLevel == 1) {
 			promptBText.text = "You are about to purchase an upgrade to The Whippet,This will cost 200,000 cosmic coins, Are you sure?";
 			yesButtonB.gameObject.SetActive (true);
-		} else if (MoneyManager.coinNow >= 200000 && at < 1) {
+		} else if (MoneyManager.coinNow >= 200000 && bulletLevel < 1) {
 			promptBText.text = "You need to upgrade to Bumblebee First!";
 			yesButtonB.gameObject.SetActive (false);
 		}
 	}
 	/// <summary>
-	/// The Maximus G costs 800,000 and is offered only while exactly The Whippet is owned (at ==
-	/// 2). The checks run in the same order as in ShowPromptB.
+	/// The Maximus G costs 800,000 and is offered only while exactly The Whippet is owned
+	/// (bulletLevel == 2). The checks run in the same order as in ShowPromptB.
 	/// </summary>
 	public void ShowPromptC() {
 		promptC.gameObject.SetActive (true);
@@ -349,10 +350,10 @@ public class UpgradesManager : MonoBehaviour {
 		if (MoneyManager.coinNow < 800000) {
 			promptCText.text = "You don't have enough Coins";
 			yesButtonC.gameObject.SetActive (false);
-		} else if (MoneyManager.coinNow >= 800000 && at == 2) {
+		} else if (MoneyManager.coinNow >= 800000 && bulletLevel == 2) {
 			promptCText.text = "You are about to purchase an upgrade to The Maximus G,This will cost 800,000 cosmic coins, Are you sure?";
 			yesButtonC.gameObject.SetActive (true);
-		} else if (MoneyManager.coinNow >= 800000 && at < 2) {
+		} else if (MoneyManager.coinNow >= 800000 && bulletLevel < 2) {
 			promptCText.text = "You need to upgrade to The Whippet First!";
 			yesButtonC.gameObject.SetActive (false);
 		}
@@ -467,9 +468,9 @@ public class UpgradesManager : MonoBehaviour {
 	}
 	public void SelectShipA() {
 		ship0EquipButton.gameObject.SetActive(false);
-		// The equip button appears only once this ship is owned. at holds the value read by the
+		// The equip button appears only once this ship is owned. bulletLevel holds the value read by the
 		// last Update.
-		if (at>=1) {
+		if (bulletLevel>=1) {
 			shipAEquipButton.gameObject.SetActive(true);
 		}
 		shipBEquipButton.gameObject.SetActive(false);
@@ -503,7 +504,7 @@ public class UpgradesManager : MonoBehaviour {
 	public void SelectShipB() {
 		ship0EquipButton.gameObject.SetActive(false);
 		shipAEquipButton.gameObject.SetActive(false);
-		if (at>=2) {
+		if (bulletLevel>=2) {
 			shipBEquipButton.gameObject.SetActive(true);
 		}
 		shipCEquipButton.gameObject.SetActive(false);
@@ -537,7 +538,7 @@ public class UpgradesManager : MonoBehaviour {
 		ship0EquipButton.gameObject.SetActive(false);
 		shipAEquipButton.gameObject.SetActive(false);
 		shipBEquipButton.gameObject.SetActive(false);
-		if (at>=3) {
+		if (bulletLevel>=3) {
 			shipCEquipButton.gameObject.SetActive(true);
 		}
 		Color color0 = image0.GetComponent<Image>().color;

@@ -312,13 +312,13 @@ public class acheivementsUI : MonoBehaviour {
 		totalTime = PlayerPrefs.GetFloat("TotalTime");
 		// The stored total is divided by 60 to give minutes. For example, 5400 becomes 90, which
 		// fills s16 and shows 90 of 120 on s17.
-		float a = totalTime / 60;
-		s16.maxValue = 10; s16.value = a;
+		float minutesPlayed = totalTime / 60;
+		s16.maxValue = 10; s16.value = minutesPlayed;
 		// ToString("0") rounds to a whole number, so 9.6 minutes reads "10" while s16 is not yet
 		// full.
-		if (a >= 10) {
+		if (minutesPlayed >= 10) {
 			t16.text = 10.ToString();}
-		else {t16.text = a.ToString("0");}
+		else {t16.text = minutesPlayed.ToString("0");}
 		if (PlayerPrefs.GetInt ("a16") == 0) {
 			a16.GetComponent<CanvasGroup>().alpha = 0.4f;
 			c16.gameObject.SetActive (false);
@@ -326,10 +326,10 @@ public class acheivementsUI : MonoBehaviour {
 			a16.GetComponent<CanvasGroup>().alpha = 1;
 			c16.gameObject.SetActive (true);
 		}
-		s17.maxValue = 120; s17.value = a;
-		if (a >= 120) {
+		s17.maxValue = 120; s17.value = minutesPlayed;
+		if (minutesPlayed >= 120) {
 			t17.text = 120.ToString();}
-		else {t17.text = a.ToString("0");}
+		else {t17.text = minutesPlayed.ToString("0");}
 		if (PlayerPrefs.GetInt ("a17") == 0) {
 			a17.GetComponent<CanvasGroup>().alpha = 0.4f;
 			c17.gameObject.SetActive (false);
@@ -337,10 +337,10 @@ public class acheivementsUI : MonoBehaviour {
 			a17.GetComponent<CanvasGroup>().alpha = 1;
 			c17.gameObject.SetActive (true);
 		}
-		s18.maxValue = 600; s18.value = a;
-		if (a >= 600) {
+		s18.maxValue = 600; s18.value = minutesPlayed;
+		if (minutesPlayed >= 600) {
 			t18.text = 600.ToString();}
-		else {t18.text = a.ToString("0");}
+		else {t18.text = minutesPlayed.ToString("0");}
 		if (PlayerPrefs.GetInt ("a18") == 0) {
 			a18.GetComponent<CanvasGroup>().alpha = 0.4f;
 			c18.gameObject.SetActive (false);

@@ -20,7 +20,7 @@ public class instantiateLazer : MonoBehaviour {
 	public float shotsFired;
 
 	private int bulletUpgrade;
-	private AudioSource soot;
+	private AudioSource beamSound;
 	private float missileInterval;
 	private float nextMissile;
 
@@ -29,7 +29,7 @@ public class instantiateLazer : MonoBehaviour {
 
 		// Levels other than 0 to 3 keep the inspector projectile and the 0.2 rate.
 		bulletUpgrade = PlayerPrefs.GetInt("BulletLevel");
-		soot = sound.GetComponent<AudioSource>();
+		beamSound = sound.GetComponent<AudioSource>();
 
 		if (bulletUpgrade == 0) {
 			projectile = Resources.Load("Lazer") as GameObject;
@@ -62,13 +62,13 @@ public class instantiateLazer : MonoBehaviour {
 
 		// Only the top level plays the looping hyper-beam sound, and only while shooting.
 		if (bulletUpgrade == 3 && isShooting) {
-			soot.mute = false;
-			if (!soot.isPlaying) {
-				soot.Play();
+			beamSound.mute = false;
+			if (!beamSound.isPlaying) {
+				beamSound.Play();
 			}
 		}
 		else {
-			soot.mute = true;
+			beamSound.mute = true;
 		}
 
 		if (isShooting) {

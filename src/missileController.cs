@@ -17,7 +17,7 @@ public class missileController : MonoBehaviour
     public GameObject targetSign;
     GameObject closest;
 	GameObject earth;
-    GameObject _targets;
+    GameObject targetMarker;
 
     private Vector3 dir;
     private Vector3 lookSlerp;
@@ -32,7 +32,7 @@ public class missileController : MonoBehaviour
     public ParticleSystem smoke;
 	
 	private AudioSource aud;
-	private AudioSource aud2;
+	private AudioSource earthAudio;
 	private bool audPlayed;
  
 
@@ -44,7 +44,7 @@ public class missileController : MonoBehaviour
         target = FindClosestEnemy();
 
          earth = GameObject.Find("Earth960Tris");
-        aud2 = earth.GetComponent<AudioSource> ();
+        earthAudio = earth.GetComponent<AudioSource> ();
 
 
 		
@@ -105,12 +105,12 @@ public class missileController : MonoBehaviour
         {
             target = FindClosestEnemy();
             if (target != null)
-                _targets = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
+                targetMarker = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
 
         }
         else
         {
-            _targets = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
+            targetMarker = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
         }
 
         
@@ -142,9 +142,9 @@ public class missileController : MonoBehaviour
             if (target != null)
             {
                 
-                if (_targets != null)
+                if (targetMarker != null)
                 {
-                    _targets.transform.position = target.transform.position;
+                    targetMarker.transform.position = target.transform.position;
                     
                 }
 
@@ -156,7 +156,7 @@ public class missileController : MonoBehaviour
 				{
 					aud.Play ();
 					audPlayed = true;
-					aud2.Play();
+					earthAudio.Play();
 
 
 				}
@@ -182,10 +182,10 @@ public class missileController : MonoBehaviour
                         // Destroy takes effect at the end of the frame, so the lines after it
                         // still run for this frame.
                         Destroy(gameObject);
-                        if (_targets != null)
-                            _targets.SetActive(false);
+                        if (targetMarker != null)
+                            targetMarker.SetActive(false);
                         Instantiate(explosion, transform.position, Quaternion.identity);
-					    aud2.Pause();
+					    earthAudio.Pause();
                         yield return null;
                 }
                 else
@@ -216,8 +216,8 @@ public class missileController : MonoBehaviour
         if (other.tag == "Enemy")
         {
             Instantiate(explosion, transform.position, Quaternion.identity);
-            Destroy(_targets);
-            aud2.Pause();
+            Destroy(targetMarker);
+            earthAudio.Pause();
 
         }
 
