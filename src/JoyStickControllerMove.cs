@@ -335,8 +335,8 @@ public class JoyStickControllerMove : MonoBehaviour {
 				timer2 += timeIncrement;
 
 
-				// The second finger can only aim after the first has swiped (firstFingerSwiped) and while it
-				// is not swiping itself.
+				// The second finger can only aim after the first has swiped (firstFingerSwiped) and
+				// while it is not swiping itself.
 				if (timer2 > sensitivity && firstFingerSwiped && !moved2){
 					StationaryShooting2 = true; 
 					mousePosF2 = Camera.main.ScreenToWorldPoint(new Vector3(t.position.x,t.position.y,30));
@@ -696,8 +696,8 @@ public class JoyStickControllerMove : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Saves the slider value as the new sensitivity, kept in savedSensitivity as well so it survives
-	/// Update's zeroing.
+	/// Saves the slider value as the new sensitivity, kept in savedSensitivity as well so it
+	/// survives Update's zeroing.
 	/// </summary>
 	public void changeSensitivity(){
 		sensitivity = sensitivitySlider.GetComponent<Slider>().value;

@@ -52,7 +52,6 @@ public class T_JoyStickControllerMove : MonoBehaviour {
     private float timer2;
     private float timeIncrement;
     private float tapTimer;
-    private float tapTimerIncrement;
     private float cutOffTimer;
     private bool startTapTimer;
 

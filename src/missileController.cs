@@ -104,11 +104,8 @@ public class missileController : MonoBehaviour
         if (target == null)
         {
             target = FindClosestEnemy();
-            if (target != null)
-                targetMarker = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
-
         }
-        else
+        if (target != null)
         {
             targetMarker = Instantiate(targetSign, target.transform.position, Quaternion.identity) as GameObject;
         }
